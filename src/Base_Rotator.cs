@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Base_Rotator : MonoBehaviour
+{
+    public Rigidbody rb;
+    public Player pl;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector3 m = rb.velocity;
+
+        if(!pl.dead)
+        {
+            if (rb.velocity != new Vector3(0f, 0f, 0f))
+            {
+                // Faces the horizontal direction of travel; vertical velocity is dropped so the
+                // base never tilts.
+                transform.rotation = Quaternion.LookRotation(new Vector3(m.x, 0f, m.z));
+            }
+            else if (rb.velocity == new Vector3(0f, 0f, 0f) && pl.RHorizontal != 0f)
+                transform.Rotate(new Vector3(0f, pl.RHorizontal * -pl.turnSpeed * Time.deltaTime, 0f));
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it holds no state and does nothing each frame.
+/// </summary>
+public class Enemy_Mover : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

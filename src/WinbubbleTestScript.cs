@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Stacks four fill images into one bar that shows each count's share.
+/// </summary>
+public class WinbubbleTestScript : MonoBehaviour
+{
+    public RectTransform RB;
+    public RectTransform RR;
+    public RectTransform RG;
+    public RectTransform RY;
+    public Image IMB;
+    public Image IMR;
+    public Image IMG;
+    public Image IMY;
+    public int IB;
+    public int IR;
+    public int IG;
+    public int IY;
+	// Use this for initialization
+	void Start ()
+    {
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // Declared as float so that the divisions are not integer division. All zeros give NaN
+        // fills.
+        float i = IB + IR + IG + IY;
+
+        IMB.fillAmount = IB / i;
+        // Each fill adds the ones before it. For example, counts 1, 1, 2, 0 give 0.25, 0.5, 1 and
+        // 1.
+        IMR.fillAmount= IR / i + IMB.fillAmount;
+        IMG.fillAmount = IG / i + IMR.fillAmount;
+        IMY.fillAmount = IY / i + IMG.fillAmount;
+    }
+    /// <summary>
+    /// Runs in the editor, so Inspector edits show without entering play mode.
+    /// </summary>
+    private void OnValidate()
+    {
+        float i = IB + IR + IG + IY;
+
+        IMB.fillAmount = IB / i;
+        IMR.fillAmount = IR / i + IMB.fillAmount;
+        IMG.fillAmount = IG / i + IMR.fillAmount;
+        IMY.fillAmount = IY / i + IMG.fillAmount;
+    }
+}
