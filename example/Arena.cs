@@ -44,9 +44,10 @@ public static class Arena
 
     /// <summary>
     /// Loads the arena scene for a match and returns its GameMaster after the scene has woken;
-    /// configure may change the GameMaster and its prefabs before that.
+    /// configure may change the GameMaster and its prefabs before that. Without rules the scene has
+    /// no active Game_Rules.
     /// </summary>
-    public static GameMaster Build(int players, int mode, float health = 30f, float time = 60f, System.Action<GameMaster> configure = null)
+    public static GameMaster Build(int players, int mode, float health = 30f, float time = 60f, System.Action<GameMaster> configure = null, bool rules = true)
     {
         Host.Reset("Arena");
 
@@ -116,7 +117,7 @@ public static class Arena
 
         configure?.Invoke(gm);
         mdObject.SetActive(true);
-        grObject.SetActive(true);
+        grObject.SetActive(rules);
         gmObject.SetActive(true);
         return gm;
     }
@@ -150,33 +151,43 @@ public static class Arena
         return effect;
     }
 
-    static GameObject Bullet(Material damaged)
+    /// <summary>
+    /// A bullet without its flight script: Team, Bullet_Health with a tip, Rigidbody and a trigger.
+    /// </summary>
+    public static GameObject Shell(string name, Material damaged)
     {
-        GameObject bullet = Host.Prefab("BasicShot");
-        bullet.tag = "Bullet";
-        bullet.AddComponent<Team>().player = 1;
-        GameObject tip = Part(bullet, "Tip", new Vector3(0, 0, 0.2f));
-        Bullet_Health bh = bullet.AddComponent<Bullet_Health>();
+        GameObject shell = Host.Prefab(name);
+        shell.tag = "Bullet";
+        shell.AddComponent<Team>().player = 1;
+        GameObject tip = Part(shell, "Tip", new Vector3(0, 0, 0.2f));
+        tip.AddComponent<MeshRenderer>();
+        Bullet_Health bh = shell.AddComponent<Bullet_Health>();
         bh.health = 1;
         bh.damagedMaterial = damaged;
         bh.tips = new[] { tip };
-        bh.mr = new[] { bullet.AddComponent<MeshRenderer>() };
+        bh.mr = new[] { shell.AddComponent<MeshRenderer>() };
         bh.mr[0].material = Mat("Shell", 0.8f, 0.8f, 0.8f);
+        shell.AddComponent<Rigidbody>();
+        BoxCollider box = shell.AddComponent<BoxCollider>();
+        box.size = new Vector3(0.3f, 0.3f, 0.3f);
+        box.isTrigger = true;
+        return shell;
+    }
+
+    public static GameObject Bullet(Material damaged)
+    {
+        GameObject bullet = Shell("BasicShot", damaged);
         BasicProjectile bp = bullet.AddComponent<BasicProjectile>();
         bp.speed = 20f;
         bp.damage = 10f;
         bp.otherBulletDamage = 1;
-        bp.tips = new[] { tip };
+        bp.tips = bullet.GetComponent<Bullet_Health>().tips;
         bp.ps = Effect("Impact", true);
         bp.audioObject = Effect("BulletSound", false);
         bp.explodeSound = new AudioClip();
         bp.hitPlayerSound = new AudioClip();
         bp.minVolume = 0.1f;
         bp.maxVolume = 0.3f;
-        bullet.AddComponent<Rigidbody>();
-        BoxCollider box = bullet.AddComponent<BoxCollider>();
-        box.size = new Vector3(0.3f, 0.3f, 0.3f);
-        box.isTrigger = true;
         return bullet;
     }
 

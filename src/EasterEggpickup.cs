@@ -24,9 +24,8 @@ public class EasterEGGpickup : MonoBehaviour
     {
         if (other.tag == "Bullet")
         {
-            // Team.player is 1-based, so player 1 writes playerPoints[0]; the value is set to 1
-            // rather than added to.
-            GameObject.FindWithTag("GM").GetComponent<GameMaster>().playerPoints[other.GetComponent<Team>().player - 1] = 1;
+            // Team.player is 1-based, so player 1 scores in playerPoints[0].
+            GameObject.FindWithTag("GM").GetComponent<GameMaster>().playerPoints[other.GetComponent<Team>().player - 1] += 1;
 
             Instantiate(effects, transform.position, transform.rotation);
 

@@ -536,8 +536,7 @@ public class Player : MonoBehaviour
                     speedDown = false;
                 }
 
-                // Ricochet shots reuse rateOfTripleShotFire as their cooldown, not a rate of their
-                // own.
+                // Ricochet shots wait rateOfRichoShot before the next shot.
                 if (Time.time > nextFireB && fireRicho && richoShots > 0 && !aiming || Time.time > nextFireB && fireRicho && infanateRichoShots && !aiming)
                 {
                     GameObject tempShot = Instantiate(richoShot, shotSpawn.position, Quaternion.Euler(new Vector3(90f, transform.rotation.eulerAngles.y, 0f)));
@@ -546,7 +545,7 @@ public class Player : MonoBehaviour
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
                     tempShot.GetComponent<Bullet_Health>().EH();
-                    nextFireB = Time.time + rateOfTripleShotFire;
+                    nextFireB = Time.time + rateOfRichoShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
                     richoShots -= 1;
@@ -791,7 +790,7 @@ public class Player : MonoBehaviour
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
                     tempShot.GetComponent<Bullet_Health>().EH();
-                    nextFireB = Time.time + rateOfTripleShotFire;
+                    nextFireB = Time.time + rateOfRichoShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
                     powerShots -= 1;

@@ -24,6 +24,9 @@ public class TelaPorter : MonoBehaviour
         // Expects justTelaported to have at least 4 entries, or this throws.
         if (other.tag == "Player" && other.gameObject!=justTelaported[0] && other.gameObject != justTelaported[1] && other.gameObject != justTelaported[2] && other.gameObject != justTelaported[3])
         {
+            // Held in the other end's slot until it leaves there, so it is not sent straight back.
+            otherEnd.GetComponent<TelaPorter>().justTelaported[other.GetComponent<Team>().player - 1] = other.gameObject;
+            other.transform.position = otherEnd.position;
         }
     }
     public void OnTriggerExit(Collider other)
