@@ -45,9 +45,9 @@ public static class Arena
     /// <summary>
     /// Loads the arena scene for a match and returns its GameMaster after the scene has woken;
     /// configure may change the GameMaster and its prefabs before that. Without rules the scene has
-    /// no active Game_Rules.
+    /// no active Game_Rules; keyboard is its player 1 keyboard setting.
     /// </summary>
-    public static GameMaster Build(int players, int mode, float health = 30f, float time = 60f, System.Action<GameMaster> configure = null, bool rules = true)
+    public static GameMaster Build(int players, int mode, float health = 30f, float time = 60f, System.Action<GameMaster> configure = null, bool rules = true, bool keyboard = false)
     {
         Host.Reset("Arena");
 
@@ -78,6 +78,7 @@ public static class Arena
         gr.health = health;
         gr.time = time;
         gr.mapHazards = true;
+        gr.p1KeybourdControlls = keyboard;
 
         GameObject blank = Host.Prefab("Blank");
         Material damaged = Mat("Damaged", 1f, 1f, 1f);

@@ -32,7 +32,7 @@ public static class Weapons
         GameObject shot = Arena.Shell("RichoShot", damaged);
         shot.GetComponent<Bullet_Health>().richobullet = true;
         Richo_Bullet rb = shot.AddComponent<Richo_Bullet>();
-        rb.speed = 10f;
+        rb.speed = 8f;
         rb.baseDamage = 10f;
         rb.bounceDamage = 20f;
         rb.bounceDamageOn = true;
@@ -49,7 +49,9 @@ public static class Weapons
     static GameObject Deployable(string name)
     {
         GameObject d = Host.Prefab(name);
+        d.tag = "Bullet";
         d.AddComponent<Team>();
+        d.AddComponent<BoxCollider>().isTrigger = true;
         Bullet_Health bh = d.AddComponent<Bullet_Health>();
         bh.tips = new GameObject[0];
         bh.mr = new[] { d.AddComponent<MeshRenderer>() };
@@ -87,10 +89,10 @@ public static class Weapons
     /// A two-player arena with player 1 armed, released from the countdown and with player 2 moved
     /// out of its line of fire.
     /// </summary>
-    public static Player Ready(bool regular, System.Action<GameMaster> gear = null)
+    public static Player Ready(bool regular, System.Action<GameMaster> gear = null, bool keyboard = false)
     {
         Scene.Quiet();
-        GameMaster gm = Arena.Build(2, 1, configure: g =>
+        GameMaster gm = Arena.Build(2, 1, keyboard: keyboard, configure: g =>
         {
             Arm(g, regular);
             gear?.Invoke(g);
@@ -98,6 +100,15 @@ public static class Weapons
         gm.player[1].transform.position = new Vector3(0, 0, 10);
         Scene.Run(2.6f);
         return gm.player[0].GetComponent<Player>();
+    }
+
+    public static GameObject Fire(GameObject prefab, int team, Vector3 at, float yaw)
+    {
+        GameObject shot = Object.Instantiate(prefab, at, Quaternion.Euler(90f, yaw, 0f));
+        shot.GetComponent<Team>().player = team;
+        shot.GetComponent<Team>().UpdateTeam();
+        shot.GetComponent<Bullet_Health>().EH();
+        return shot;
     }
 
     public static int Count<T>() where T : Object => Object.FindObjectsOfType<T>().Length;
