@@ -53,18 +53,8 @@ public class HealthTests
     {
         Scene.Quiet();
         GameMaster gm = Arena.Build(3, 1);
-        GameObject dummy = Arena.SceneObject("Dummy", "Player");
-        dummy.AddComponent<Rigidbody>();
-        GameObject body = Arena.Part(dummy, "Body", Vector3.zero);
-        body.AddComponent<MeshRenderer>().material = new Material();
-        Health health = dummy.AddComponent<Health>();
-        health.dummy = true;
-        health.body = new[] { body };
-        health.deadPlayer = Arena.Part(dummy, "Wreck", Vector3.zero);
-        health.health = 10f;
-        health.maxHealth = 10f;
-        dummy.SetActive(true);
-
+        Health health = Weapons.Dummy();
+        GameObject body = health.body[0];
         Host.Step(Scene.Frame);
         health.DoDamage(20f, 2);
         Host.Step(Scene.Frame);

@@ -102,6 +102,25 @@ public static class Weapons
         return gm.player[0].GetComponent<Player>();
     }
 
+    /// <summary>
+    /// A live target dummy with 10 health, such as a tutorial gate or dog carries.
+    /// </summary>
+    public static Health Dummy()
+    {
+        GameObject dummy = Arena.SceneObject("Dummy", "Player");
+        dummy.AddComponent<Rigidbody>();
+        GameObject body = Arena.Part(dummy, "Body", Vector3.zero);
+        body.AddComponent<MeshRenderer>().material = new Material();
+        Health health = dummy.AddComponent<Health>();
+        health.dummy = true;
+        health.body = new[] { body };
+        health.deadPlayer = Arena.Part(dummy, "Wreck", Vector3.zero);
+        health.health = 10f;
+        health.maxHealth = 10f;
+        dummy.SetActive(true);
+        return health;
+    }
+
     public static GameObject Fire(GameObject prefab, int team, Vector3 at, float yaw)
     {
         GameObject shot = Object.Instantiate(prefab, at, Quaternion.Euler(90f, yaw, 0f));
