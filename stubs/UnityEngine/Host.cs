@@ -23,11 +23,6 @@ namespace UnityEngine
         public static TextWriter Log = Console.Error;
 
         /// <summary>
-        /// Exceptions thrown by scripts; like Unity, the frame goes on after logging them.
-        /// </summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
-
-        /// <summary>
         /// Set by Application.Quit.
         /// </summary>
         public static bool QuitRequested;
@@ -41,7 +36,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             pendingScene = null;
             SceneManager.active = new Scene(sceneName, -1);
-            Errors.Clear();
             QuitRequested = false;
             Time.time = 0f;
             Time.deltaTime = 0f;
@@ -309,7 +303,6 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Errors.Add(e.InnerException);
                 Log.WriteLine(e.InnerException);
             }
         }

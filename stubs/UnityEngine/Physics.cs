@@ -34,7 +34,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody
+        internal Rigidbody attachedRigidbody
         {
             get
             {
@@ -87,8 +87,6 @@ namespace UnityEngine
         }
 
         public Collider collider { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct Ray
@@ -107,9 +105,7 @@ namespace UnityEngine
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider == null ? null : collider.transform;
     }
 
     public static class Physics
@@ -260,7 +256,6 @@ namespace UnityEngine
                 {
                     point = ray.origin + ray.direction * enter,
                     normal = new Vector3(n[0], n[1], n[2]),
-                    distance = enter,
                     collider = c
                 };
             }
