@@ -43,6 +43,7 @@ public class MatchStartTests
             Assert.Equal(new Vector3(200, 200, 200), gm.player[i].transform.position);
         }
         Assert.Equal(players, gm.screen.GetComponent<WinnerDisplay>().players);
+        Assert.Equal(1, gm.screen.GetComponent<WinnerDisplay>().mode);
 
         Scene.RunUntil(() => Time.time > gm.timeTillStart - 0.5f, 5f);
         Host.Step(Scene.Frame);
