@@ -7,7 +7,7 @@ public class BotTests
     [Fact]
     public void A_bot_steers_by_its_agent_turns_toward_its_target_and_loads_and_fires_power_shots_at_players_it_sees()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Random.InitState(4);
         GameMaster gm = Arena.Build(2, 1, configure: g =>
         {
@@ -17,7 +17,7 @@ public class BotTests
             g.powerShots = 2;
         });
         Arena.AimBots(gm);
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         PBot bot = gm.player[1].GetComponent<PBot>();
         Player pl = bot.pl;
 
@@ -26,19 +26,19 @@ public class BotTests
         Assert.Equal(bot.ag.desiredVelocity.z, pl.LVertical);
         Assert.InRange(pl.currentPowShot, 1, 2);
         Assert.Equal(pl.currentPowShot == 1 ? bot.shotgunRange : bot.sniperRange, bot.currentRange);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(new Vector3(pl.LHorizontal, 0, pl.LVertical) * pl.speed, pl.GetComponent<Rigidbody>().velocity);
 
-        Scene.RunUntil(() => pl.powerShots < 2, 3f);
+        Frames.RunUntil(() => pl.powerShots < 2, 3f);
         Assert.Equal(1, pl.powerShots);
         Assert.Equal("Player", bot.hit.collider.tag);
         Assert.True(pl.loadFireSHot);
-        Scene.RunUntil(() => pl.RHorizontal == 0f, 2f);
+        Frames.RunUntil(() => pl.RHorizontal == 0f, 2f);
         float facing = Quaternion.LookRotation(bot.target.position - pl.transform.position).eulerAngles.y;
         Assert.InRange(pl.transform.eulerAngles.y, facing - 3f, facing + 3f);
 
-        Scene.RunUntil(() => pl.powerShots == 0, 3f);
-        Host.Step(Scene.Frame);
+        Frames.RunUntil(() => pl.powerShots == 0, 3f);
+        Host.Step(Frames.Frame);
         Assert.False(pl.loadFireSHot);
         Assert.Equal(bot.standeredRange, bot.ag.stoppingDistance);
     }
@@ -46,7 +46,7 @@ public class BotTests
     [Fact]
     public void Nav_test_keeps_sending_its_agent_after_a_moving_target()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset();
         GameObject target = new GameObject("Target");
         GameObject walker = Arena.SceneObject("Walker", "Untagged");
@@ -58,10 +58,10 @@ public class BotTests
         walker.SetActive(true);
 
         target.transform.position = new Vector3(10, 0, 0);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(2f, walker.transform.position.x, 1);
         target.transform.position = new Vector3(2, 0, 10);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(new Vector3(2, 0, 10), agent.destination);
         Assert.Equal(2f, walker.transform.position.x, 1);
         Assert.Equal(2f, walker.transform.position.z, 1);

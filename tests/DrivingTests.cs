@@ -19,7 +19,7 @@ public class DrivingTests
         Vector3 start = pl.transform.position;
 
         Host.SetAxis("LVertical1", 0.5f);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(start.x + pl.speed * 0.5f, pl.transform.position.x, 1);
         Assert.Equal(start.z, pl.transform.position.z, 3);
         Assert.True(pl.trackSource.enabled);
@@ -29,20 +29,20 @@ public class DrivingTests
 
         Host.SetAxis("LVertical1", 0f);
         Host.SetAxis("RHorizontal1", 1f);
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.False(pl.trackSource.enabled);
         Assert.Equal(90f + pl.turnSpeed * 0.5f, pl.transform.eulerAngles.y, 2);
         Assert.InRange(gear.transform.eulerAngles.y, 90f - pl.turnSpeed * 0.5f, 90f - pl.turnSpeed * 0.45f);
 
         Host.SetAxis("RHorizontal1", 0f);
         rb.velocity = new Vector3(0, -1, 0);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(new Vector3(0, pl.fallSpeed, 0), rb.velocity);
 
         pl.dead = true;
         Host.SetAxis("LVertical1", 1f);
         Vector3 held = pl.transform.position;
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.Equal(held, pl.transform.position);
     }
 
@@ -54,7 +54,7 @@ public class DrivingTests
         Host.SetAxis("LVerticalK", 1f);
         Host.SetAxis("LHorizontal1", -1f);
         Host.SetAxis("LVertical2", 1f);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(1f, p1.LVertical);
         Assert.Equal(-1f, p2.LHorizontal);
         Assert.Equal(0f, p2.LVertical);

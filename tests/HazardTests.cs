@@ -16,17 +16,17 @@ public class HazardTests
 
     static GameMaster Arena2(bool hazards)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 1, configure: g => Weapons.Arm(g, false));
         GameObject.FindWithTag("GR").GetComponent<Game_Rules>().mapHazards = hazards;
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         return gm;
     }
 
     static void Put(GameMaster gm, int player, Vector3 at)
     {
         gm.player[player].transform.position = at;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
     }
 
     [Fact]
@@ -46,16 +46,16 @@ public class HazardTests
         extra.SetActive(true);
 
         Put(gm, 0, new Vector3(-3, 0, 5));
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(25f, health.health);
         Assert.Equal(5, health.lastHit);
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.Equal(20f, health.health);
         Put(gm, 0, new Vector3(-3, 0, 7.5f));
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.Equal(15f, health.health);
         Put(gm, 0, new Vector3(-3, 0, 12));
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(15f, health.health);
         Assert.All(da.enteredPlayers, p => Assert.Null(p));
 
@@ -65,7 +65,7 @@ public class HazardTests
         hot.TrackMoveingSpeed = 1f;
         lava.SetActive(true);
         Put(gm, 0, new Vector3(-3, 0, -5));
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.Equal(8f, health.health);
         Vector2 offset = lava.GetComponent<MeshRenderer>().material.GetTextureOffset(Shader.PropertyToID("_DetailAlbedoMap"));
         Assert.True(offset.x > 1.4f);
@@ -81,7 +81,7 @@ public class HazardTests
         conveyer.TrackMoveingSpeed = 1f;
         belt.SetActive(true);
         Put(gm, 1, new Vector3(8, 0, -5.5f));
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.Equal(-5.5f + 10f * 0.1f, gm.player[1].transform.position.z, 1);
 
         GameObject hole = Box("Hole", new Vector3(8, 0, 5), true);
@@ -89,14 +89,14 @@ public class HazardTests
         blackHole.possibleSpawns = new[] { Arena.Part(hole, "Exit", new Vector3(-16, 0, 5)).transform };
         hole.SetActive(true);
         Put(gm, 1, new Vector3(8, 0, 5));
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(new Vector3(-8, 0, 10), gm.player[1].transform.position);
 
         GameObject portal = Box("Portal", new Vector3(10, 0, 0), true);
         portal.AddComponent<Portal>();
         portal.SetActive(true);
         Put(gm, 1, new Vector3(10, 0, 0));
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(-9f, gm.player[1].transform.position.x, 3);
 
         GameObject wrap = Box("Wrap", new Vector3(0, 0, 10), true);
@@ -104,11 +104,11 @@ public class HazardTests
         simple.flipPlayer = true;
         wrap.SetActive(true);
         Put(gm, 1, new Vector3(0, 0, 10));
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(-10f * 1.008f, gm.player[1].transform.position.z, 3);
         Assert.Equal(0f, gm.player[1].transform.eulerAngles.y, 1);
         Assert.NotNull(gm.player[1].GetComponent<JustTelaported>());
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.Null(gm.player[1].GetComponent<JustTelaported>());
 
         TelaPorter[] ends = new TelaPorter[2];
@@ -123,11 +123,11 @@ public class HazardTests
         ends[0].gameObject.SetActive(true);
         ends[1].gameObject.SetActive(true);
         Put(gm, 0, new Vector3(-10, 0, -10));
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.Equal(new Vector3(10, 0, -10), gm.player[0].transform.position);
         Assert.Same(gm.player[0], ends[1].justTelaported[0]);
         Put(gm, 0, new Vector3(0, 0, -5));
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Null(ends[1].justTelaported[0]);
     }
 
@@ -157,7 +157,7 @@ public class HazardTests
             g.SetActive(true);
         }
         Put(gm, 1, new Vector3(8, 0, -5.5f));
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
 
         Assert.Equal(-5.5f, gm.player[1].transform.position.z, 3);
         Assert.Equal(1f, hole.transform.position.y);
@@ -206,19 +206,19 @@ public class HazardTests
             g.SetActive(true);
         }
 
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Same(mover.offmat, mover.lights[0].material);
         Assert.Same(gm.player[1].transform, spot.transform.parent);
         Assert.Equal(0f, Quaternion.LookRotation(gm.player[0].transform.position - turret.transform.position).eulerAngles.y - turret.transform.eulerAngles.y, 1);
         Assert.Equal(1, Weapons.Count("TurretShot(Clone)"));
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Same(mover.onmat, mover.lights[0].material);
         Assert.False(regulator.objects[0].activeSelf);
         Assert.Equal(2, Weapons.Count("TurretShot(Clone)"));
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Assert.True(regulator.objects[0].activeSelf);
         Assert.Equal(new Vector3(0, 0, 0), tide.transform.position);
-        Scene.Run(1.2f);
+        Frames.Run(1.2f);
         Assert.Equal(new Vector3(0, -2, 0), tide.transform.position);
 
         Weapons.Press("Pillar2");

@@ -6,9 +6,9 @@ public class HealthTests
     [Fact]
     public void Hits_flash_and_mark_the_hitter_death_wrecks_the_tank_and_reports_once_and_revive_undoes_it()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(3, 1, configure: g => Weapons.Arm(g, false));
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         Health health = gm.player[1].GetComponent<Health>();
         Player pl = gm.player[1].GetComponent<Player>();
         MeshRenderer hull = gm.player[1].GetComponent<MeshRenderer>();
@@ -16,19 +16,19 @@ public class HealthTests
         health.DoDamage(5f, 3);
         Assert.Same(health.damagedMaterial, hull.material);
         Assert.Equal(3, health.lastHit);
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.Same(health.origanalMaterial, hull.material);
 
         health.health = 100f;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(health.maxHealth, health.health);
 
         gm.player[1].AddComponent<Click_Of_Death>();
         gm.player[1].SendMessage("OnMouseDown");
         Assert.Equal(2, health.lastHit);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         health.DoDamage(5f, 1);
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.True(pl.dead);
         Assert.All(health.body, b => Assert.False(b.activeSelf));
         Assert.False(hull.enabled);
@@ -51,13 +51,13 @@ public class HealthTests
     [Fact]
     public void A_dummy_dies_without_reporting_to_the_game_master()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(3, 1);
         Health health = Weapons.Dummy();
         GameObject body = health.body[0];
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         health.DoDamage(20f, 2);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.True(health.hasdied);
         Assert.False(body.activeSelf);
         Assert.Equal(3, gm.alivePlayerNumber);

@@ -33,22 +33,22 @@ public class HudTests
         Weapons.Press("Richo1");
         Assert.Equal(0f, hud.powShotRoundTable.eulerAngles.z, 2);
         Host.Hold("Snippy1", false);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(Color.black, hud.selector.color);
 
         pl.GetComponent<Health>().DoDamage(12f, 2);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(18f / 30f, hud.hb.fillAmount, 4);
     }
 
     [Fact]
     public void The_old_layout_shows_every_count_and_an_independent_hud_picks_its_set_from_its_camera()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(4, 1, configure: g => g.pillars = 2);
         DisplayScript hud = HudOf(gm.player[2].GetComponent<Player>());
         hud.newDisplay = false;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.True(hud.dis1);
         Assert.Equal("2", hud.pillars.text);
         Assert.Equal("0", hud.richos.text);
@@ -61,7 +61,7 @@ public class HudTests
             prefab.independant = true;
             prefab.GetComponent<Canvas>().worldCamera = cam.GetComponent<Camera>();
             DisplayScript own = Object.Instantiate(prefab);
-            Host.Step(Scene.Frame);
+            Host.Step(Frames.Frame);
             Assert.Equal(width == 1f, !own.dis1);
             Assert.Equal(width == 1f, own.dis2);
             Assert.Equal(width == 1f, own.mines == own.mines1);
@@ -71,10 +71,10 @@ public class HudTests
     [Fact]
     public void The_scoreboard_counts_down_then_shows_the_match_timer_and_fits_three_players()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(3, 2, time: 30f);
         WinnerDisplay board = gm.screen.GetComponent<WinnerDisplay>();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.True(board.countDownText.enabled);
         Assert.Equal("3", board.countDownText.text);
         Assert.Equal(3, board.players);
@@ -85,7 +85,7 @@ public class HudTests
         Assert.Equal(md.p3.color, board.pl3Wins[0].color);
         Assert.Equal(md.p3.color, board.IMG.color);
 
-        Scene.Run(3f);
+        Frames.Run(3f);
         Assert.False(board.countDownText.enabled);
         Assert.True(board.MatchEnds.enabled);
         Assert.Equal("26", board.MatchEnds.text);
@@ -101,7 +101,7 @@ public class HudTests
         bar.IR = 1;
         bar.IG = 2;
         bubbles.SetActive(true);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(new[] { 0.25f, 0.5f, 1f, 1f }, System.Array.ConvertAll(fills, f => f.fillAmount));
     }
 
@@ -110,16 +110,16 @@ public class HudTests
     [InlineData(5, "Its a tie", new[] { 4, 1, 2, 3 })]
     public void The_win_screen_names_the_winner_first_or_a_tie_and_recolours_the_figures(int winner, string text, int[] order)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Arena.Build(2, 1);
         GameObject.FindWithTag("GR").GetComponent<Game_Rules>().lastWinner = winner;
         Material_DataBase md = GameObject.FindWithTag("MD").GetComponent<Material_DataBase>();
         Material[] colours = { md.p1, md.p2, md.p3, md.p4 };
         SceneManager.LoadScene("WinScreen");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
 
         WinText wt = Arena.BuildWinScreen();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(text, wt.text.text);
         for (int i = 0; i < 4; i++)
         {

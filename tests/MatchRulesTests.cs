@@ -10,13 +10,13 @@ public class MatchRulesTests
     [Fact]
     public void Last_man_standing_scores_the_survivor_resets_the_round_and_ends_on_the_third_win()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 1);
         Arena.AimBots(gm);
         Material_DataBase md = GameObject.FindWithTag("MD").GetComponent<Material_DataBase>();
         WinnerDisplay board = gm.screen.GetComponent<WinnerDisplay>();
 
-        Scene.RunUntil(() => gm.playerPoints[0] + gm.playerPoints[1] == 1, 30f);
+        Frames.RunUntil(() => gm.playerPoints[0] + gm.playerPoints[1] == 1, 30f);
         int winner = gm.playerPoints[0] == 1 ? 0 : 1;
         Assert.Equal(winner == 0 ? md.p1.color : md.p2.color, (winner == 0 ? board.pl1Wins : board.pl2Wins)[0].color);
         Assert.Equal(2, gm.alivePlayerNumber);
@@ -28,10 +28,10 @@ public class MatchRulesTests
             Assert.True(gm.player[i].GetComponent<Player>().dead);
             Assert.False(gm.player[i].GetComponent<Health>().hasdied);
         }
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
 
-        Scene.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 60f);
+        Frames.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 60f);
         Assert.Equal("WinScreen", SceneManager.GetActiveScene().name);
         Assert.Equal(3, gm.playerPoints[winner]);
         Assert.Equal(winner + 1, Rules.lastWinner);
@@ -41,12 +41,12 @@ public class MatchRulesTests
     [Fact]
     public void Deathmatch_credits_the_last_hitter_respawns_with_respawn_gear_and_hands_the_points_over()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 2, time: 20f, configure: g => g.Rmines = 3);
         Arena.AimBots(gm);
         WinnerDisplay board = gm.screen.GetComponent<WinnerDisplay>();
 
-        Scene.RunUntil(() => gm.deadplayers[0] || gm.deadplayers[1], 20f);
+        Frames.RunUntil(() => gm.deadplayers[0] || gm.deadplayers[1], 20f);
         int dead = gm.deadplayers[0] ? 0 : 1;
         Health victim = gm.player[dead].GetComponent<Health>();
         Assert.Equal(1, gm.playerPoints[victim.lastHit - 1]);
@@ -54,12 +54,12 @@ public class MatchRulesTests
         Assert.Equal(Time.time + gm.RespawnTime, gm.nextRespawn[dead], 3);
         Assert.Equal(Mathf.Floor(gm.realMatchLength - Time.time).ToString(), board.MatchEnds.text);
 
-        Scene.RunUntil(() => !gm.deadplayers[dead], 5f);
+        Frames.RunUntil(() => !gm.deadplayers[dead], 5f);
         Assert.False(victim.hasdied);
         Assert.Equal(3, gm.player[dead].GetComponent<Player>().mines);
         Assert.Contains(gm.player[dead].transform.position, new[] { gm.spawnPoints[2].position, gm.spawnPoints[3].position });
 
-        Scene.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 20f);
+        Frames.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 20f);
         Assert.Same(gm.playerPoints, Rules.playerPoints);
         int top = gm.playerPoints[0] == gm.playerPoints[1] ? 5 : gm.playerPoints[0] > gm.playerPoints[1] ? 1 : 2;
         Assert.Equal(top, Rules.lastWinner);
@@ -68,9 +68,9 @@ public class MatchRulesTests
     [Fact]
     public void Deathmatch_rules_an_unowned_kill_scores_nobody_and_a_shared_top_score_is_a_draw()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(3, 2, time: 5f);
-        Scene.Run(3f);
+        Frames.Run(3f);
 
         gm.PlayerDied(2, 5);
         Assert.Equal(new[] { 0, 0, 0, 0 }, gm.playerPoints);
@@ -84,14 +84,14 @@ public class MatchRulesTests
         Assert.Equal(4f / 6f, board.IMY.fillAmount, 4);
         Assert.Equal(1f, board.IMG.fillAmount, 4);
 
-        Scene.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 5f);
+        Frames.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 5f);
         Assert.Equal(5, Rules.lastWinner);
     }
 
     [Fact]
     public void Without_game_rules_the_scene_starts_a_two_player_last_man_standing_match()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(4, 2, rules: false);
         Assert.Equal(1, gm.gameMode);
         Assert.Equal(2, gm.playingPlayers);

@@ -8,7 +8,7 @@ public class MatchStartTests
     [InlineData(4)]
     public void Players_spawn_with_teams_cameras_huds_and_gear_and_stay_frozen_until_the_countdown(int players)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(players, 1, health: 40f, configure: g =>
         {
             g.powerShots = 4;
@@ -18,7 +18,7 @@ public class MatchStartTests
         Material[] colours = { md.p1, md.p2, md.p3, md.p4 };
         GameObject[] cams = { gm.p1Cam, gm.p2Cam, gm.p3Cam, gm.p4Cam };
         DisplayScript[] huds = Object.FindObjectsOfType<DisplayScript>();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
 
         Assert.Equal(players, huds.Length);
         for (int i = 0; i < players; i++)
@@ -45,8 +45,8 @@ public class MatchStartTests
         Assert.Equal(players, gm.screen.GetComponent<WinnerDisplay>().players);
         Assert.Equal(1, gm.screen.GetComponent<WinnerDisplay>().mode);
 
-        Scene.RunUntil(() => Time.time > gm.timeTillStart - 0.5f, 5f);
-        Host.Step(Scene.Frame);
+        Frames.RunUntil(() => Time.time > gm.timeTillStart - 0.5f, 5f);
+        Host.Step(Frames.Frame);
         for (int i = 0; i < players; i++)
         {
             Assert.False(gm.player[i].GetComponent<Player>().dead);

@@ -11,7 +11,7 @@ public class MenuTests
     /// </summary>
     static Menue_Script Menu(int eggs = 0, int dillans = 0)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset("Mene");
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         GameObject rules = Arena.SceneObject("Game_Rules", "GR");
@@ -96,7 +96,7 @@ public class MenuTests
         Assert.Equal("Health: 100", ms.healthText.text);
 
         ms.StartGame();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(4, gr.Players);
         Assert.Equal(2, gr.gameMode);
@@ -109,28 +109,28 @@ public class MenuTests
         Menue_Script ms = Menu(eggs: 3);
         Light light = ms.GetComponent<UnlockablMaps>().lights;
         ms.map = 19;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal("Locked", ms.mapNames[19]);
         Assert.Equal("Locked 3/5 Easter Eggs", ms.mapNames[20]);
         Assert.Equal(0f, light.intensity);
         ms.StartGame();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal("Mene", SceneManager.GetActiveScene().name);
 
         CurrentData cd = GameObject.FindWithTag("C").GetComponent<CurrentData>();
         cd.dillans = 1;
         cd.eggs = 5;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal("Dillan The Dinosour", ms.mapNames[19]);
         Assert.Equal(3f, light.intensity);
         Assert.Equal("Easter Egg Hunt!", ms.mapNames[20]);
         Assert.True(ms.canplay[20]);
         ms.modeDeathMatch();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.False(ms.canplay[20]);
 
         ms.map = 4;
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.StartsWith("Simpl", ms.text.text);
         Assert.Contains(" Ge", ms.text.text);
     }

@@ -15,7 +15,7 @@ public class NavigationTests
     [InlineData(typeof(GO_To_Tutorial), "GOTOTutorial2", "Tutorial 1")]
     public void Each_button_loads_its_scene_and_the_kept_objects_survive(Type button, string click, string scene)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Arena.Build(2, 1);
         GameObject kept = Arena.SceneObject("Kept", "Untagged");
         kept.AddComponent<DontDestroyOnLoad>();
@@ -23,7 +23,7 @@ public class NavigationTests
         GameObject ui = new GameObject("Button");
         ui.AddComponent(button);
         ui.SendMessage(click);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
 
         Assert.Equal(scene, SceneManager.GetActiveScene().name);
         Assert.False(ui);
@@ -36,23 +36,23 @@ public class NavigationTests
     [Fact]
     public void Escape_answers_from_any_scene_the_tutorial_end_returns_a_player_to_the_menu_and_quit_ends_the_game()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset("Credits");
         new GameObject("Escape").AddComponent<Escape>();
         SceneManager.LoadScene("LevelSelect");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Weapons.Press("Escape");
         Assert.Equal("Mene", SceneManager.GetActiveScene().name);
 
         SceneManager.LoadScene("Tutorial");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         GameObject end = new GameObject("End");
         end.AddComponent<BoxCollider>().isTrigger = true;
         end.AddComponent<T_End>();
         GameObject player = new GameObject("Player") { tag = "Player" };
         player.AddComponent<Rigidbody>();
         player.AddComponent<CapsuleCollider>();
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal("Mene", SceneManager.GetActiveScene().name);
 
         new GameObject("Quit").AddComponent<Quit>().QuitNow();

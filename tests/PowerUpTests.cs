@@ -33,24 +33,24 @@ public class PowerUpTests
         dispenser.tutorial = tutorialCam != null;
         dispenser.tutorialcam = tutorialCam;
         d.SetActive(true);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         return dispenser;
     }
 
     static void Touch(Player pl, PowerUpDispenser dispenser)
     {
         pl.transform.position = new Vector3(5, 0, 5);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         pl.transform.position = dispenser.powerSpawn.position;
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
     }
 
     [Fact]
     public void The_dispenser_cycles_enabled_powers_shows_an_icon_per_camera_and_grants_after_the_cooldown()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(4, 1, configure: g => Weapons.Arm(g, false));
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         Player pl = gm.player[0].GetComponent<Player>();
         Health health = pl.GetComponent<Health>();
         PowerUpDispenser dispenser = Dispenser(false, new[] { true, false, true, true, false, false });
@@ -68,7 +68,7 @@ public class PowerUpTests
             Assert.Same(cams[i].transform, icon.cam);
             Assert.Same(pow.sprites[0], icon.dis.sprite);
         }
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.Equal(0.5f, icons[3].GetComponent<PowDisplay>().dis.fillAmount, 1);
         Vector3 toCamera = (gm.p4Cam.transform.position - icons[3].transform.position).normalized;
         Assert.Equal(toCamera, icons[3].GetComponent<PowDisplay>().dis.transform.forward);
@@ -77,7 +77,7 @@ public class PowerUpTests
         Touch(pl, dispenser);
         Assert.Equal(20f, health.health);
         Assert.Same(pow, dispenser.currentPow.GetComponent<Pow_Script>());
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.True(pow.GetComponent<MeshRenderer>().enabled);
         Touch(pl, dispenser);
         Assert.Equal(25f, health.health);
@@ -86,13 +86,13 @@ public class PowerUpTests
         pow = dispenser.currentPow.GetComponent<Pow_Script>();
         Assert.Equal(2, pow.witchPower);
         pl.powerShots = 10;
-        Scene.Run(1f);
+        Frames.Run(1f);
         Touch(pl, dispenser);
         Assert.False(pow);
         Assert.Equal(10, pl.powerShots);
 
         Assert.Equal(3, dispenser.currentPow.GetComponent<Pow_Script>().witchPower);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Touch(pl, dispenser);
         Assert.Equal(1, pl.tripleShots);
         Assert.Equal(0, dispenser.currentPow.GetComponent<Pow_Script>().witchPower);
@@ -101,14 +101,14 @@ public class PowerUpTests
     [Fact]
     public void A_random_tutorial_dispenser_picks_only_enabled_powers_and_shows_one_icon()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 1, configure: g => Weapons.Arm(g, false));
         PowerUpDispenser dispenser = Dispenser(true, new[] { false, false, false, false, true, false }, gm.p1Cam);
         Pow_Script pow = dispenser.currentPow.GetComponent<Pow_Script>();
         Assert.Equal(4, pow.witchPower);
         Assert.Null(pow.cam2);
         Assert.Equal(19, pow.cam1.layer);
-        Scene.Run(3f);
+        Frames.Run(3f);
         Player pl = gm.player[0].GetComponent<Player>();
         Touch(pl, dispenser);
         Assert.Equal(1, pl.sniperShots);

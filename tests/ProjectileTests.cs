@@ -13,32 +13,32 @@ public class ProjectileTests
         GameObject prefab = pl.basicShot;
 
         Weapons.Fire(prefab, 2, new Vector3(-6, 0, 0), 90f);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(20f, health.health);
         Assert.Equal(2, health.lastHit);
         Assert.True(Burst(health.origanalMaterial.color));
 
         GameObject own = Weapons.Fire(prefab, 1, new Vector3(-6, 0, 0), 90f);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.True(own);
         Assert.Equal(20f, health.health);
-        Scene.RunUntil(() => !own, 2f);
+        Frames.RunUntil(() => !own, 2f);
         Assert.True(own.transform.position.x > 13f);
         Assert.True(Burst(GameObject.FindWithTag("Wall").GetComponent<MeshRenderer>().material.color));
 
         health.lastHit = 3;
         Weapons.Fire(prefab, 5, new Vector3(-6, 0, 0), 90f);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(10f, health.health);
         Assert.Equal(3, health.lastHit);
 
         GameObject mine = Weapons.Fire(pl.mine, 2, new Vector3(3, 0, 5), 0f);
         Bullet_Health mineHealth = mine.GetComponent<Bullet_Health>();
         GameObject shot = Weapons.Fire(prefab, 1, new Vector3(0, 0, 5), 90f);
-        Scene.RunUntil(() => !shot, 0.5f);
+        Frames.RunUntil(() => !shot, 0.5f);
         Assert.Equal(4, mineHealth.health);
         Assert.Same(mineHealth.damagedMaterial, mineHealth.mr[0].material);
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.Same(GameObject.FindWithTag("MD").GetComponent<Material_DataBase>().p2B, mineHealth.mr[0].material);
     }
 
@@ -50,22 +50,22 @@ public class ProjectileTests
         GameObject pellet = Weapons.Fire(pl.tripleShot.GetComponent<TripleShotSpawner>().tripleShot, 3, new Vector3(10, 0, -5), 270f);
         Assert.Same(md.p3B, pellet.GetComponent<Bullet_Health>().mr[0].material);
         Assert.Equal(16, pellet.GetComponent<Bullet_Health>().tips[0].layer);
-        Scene.Run(0.9f);
+        Frames.Run(0.9f);
         Assert.True(pellet);
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.False(pellet);
         Assert.Equal(0, Weapons.Count<ParticleSystem>());
 
         Richo_Bullet richo = Weapons.Fire(pl.richoShot, 1, new Vector3(10, 0, -5), 90f).GetComponent<Richo_Bullet>();
         Assert.Equal(0, richo.GetComponent<Bullet_Health>().tips[0].layer);
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.Equal(richo.baseDamage, richo.damage);
-        Scene.Run(0.5f);
+        Frames.Run(0.5f);
         Assert.Equal(1, richo.richotimes);
         Assert.Equal(richo.bounceDamage, richo.damage);
         Assert.Same(richo.bouncedMaterial, richo.ttips[0].GetComponent<MeshRenderer>().material);
         Assert.Equal(270f, richo.transform.eulerAngles.y, 1);
-        Scene.RunUntil(() => !richo, 8f);
+        Frames.RunUntil(() => !richo, 8f);
         Assert.False(richo);
         Assert.True(richo.transform.position.x > 13f);
     }

@@ -54,7 +54,7 @@ public class PrototypeTests
     /// </summary>
     static GameRules Prototype()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset("Prototype");
         player p1 = Tank("Player", true, -5);
         player p2 = Tank("Enemy", false, 5);
@@ -104,32 +104,32 @@ public class PrototypeTests
         GameRules gr = Prototype();
         player p1 = gr.plcom[0];
         Host.SetAxis("Horizontal", 1f);
-        Host.Step(Scene.Frame);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(p1.transform.right * 5f, p1.GetComponent<Rigidbody>().velocity);
         Host.Hold("Shift", true);
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.InRange(p1.transform.eulerAngles.y, 90f + 3f * 4, 90f + 3f * 5);
         Host.Hold("Shift", false);
 
         Weapons.Press("Jump");
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(1, Weapons.Count<Bullet>());
         Assert.Equal(10f, Object.FindObjectsOfType<Bullet>()[0].speed);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(2, Weapons.Count<Bullet>());
         Weapons.Release("Jump");
 
         Weapons.Press("SupSpeed");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(1, p1.bombs);
         Assert.Equal("1", p1.bombsText.text);
         Bullet bomb = System.Array.Find(Object.FindObjectsOfType<Bullet>(), b => b.speed == 0f);
         Assert.Equal(25f, bomb.damage);
         Assert.Equal(30f, bomb.GetComponent<BulletHealth>().health);
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Assert.Equal(0, p1.bombs);
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Assert.Equal(0, p1.bombs);
         Weapons.Release("SupSpeed");
 
@@ -142,14 +142,14 @@ public class PrototypeTests
         extra.rateOfGeneration = 2f;
         extra.timerImage = new[] { Arena.Graphic<Image>(crate, "Timer") };
         crate.SetActive(true);
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.False(crate.GetComponent<MeshRenderer>().enabled);
         Assert.Equal(extra.timer, extra.timerImage[0].fillAmount);
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Assert.True(crate.GetComponent<MeshRenderer>().enabled);
         p1.transform.position = crate.transform.position;
         Host.SetAxis("Horizontal", 0f);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(3, p1.bombs);
         Assert.Equal(0f, extra.timer, 1);
     }
@@ -161,21 +161,21 @@ public class PrototypeTests
         player p1 = gr.plcom[0];
         Enemy_Health enemy = gr.player2.GetComponent<Enemy_Health>();
         Weapons.Press("Jump");
-        Scene.RunUntil(() => enemy.health < 30f, 2f);
+        Frames.RunUntil(() => enemy.health < 30f, 2f);
         Assert.Equal(20f, enemy.health);
         Assert.Same(enemy.damagedMaterial, enemy.GetComponent<MeshRenderer>().material);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(20f / 30f, Object.FindObjectsOfType<Player2_HealthDisplay>()[0].bg.fillAmount, 3);
 
-        Scene.RunUntil(() => gr.pl1score == 1, 3f);
+        Frames.RunUntil(() => gr.pl1score == 1, 3f);
         Assert.Equal(Color.blue, gr.rwin.color);
         Assert.Equal(30f, enemy.health);
         Assert.Equal(new Vector3(-5, 0, 0), gr.player1.transform.position);
         Assert.Equal(2, p1.bombs);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(0, Weapons.Count<Bullet>());
 
-        Scene.RunUntil(() => gr.pl1score == 2, 5f);
+        Frames.RunUntil(() => gr.pl1score == 2, 5f);
         Assert.Equal("Player 1 Wins!!!!!!!!!!!!!!", gr.text.text);
         Assert.Equal(Color.blue, gr.nuetralwin.color);
         Assert.True(gr.resetButton.interactable);
@@ -197,7 +197,7 @@ public class PrototypeTests
         t.bulletSpeed = 10f;
         t.damage = 4f;
         turret.SetActive(true);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(180f, turret.transform.eulerAngles.y, 1);
         Assert.Equal(26f, health.health);
         Assert.Same(health.damagedMaterial, gr.player1.GetComponent<MeshRenderer>().material);

@@ -49,12 +49,12 @@ public class SaveTests
     [Fact]
     public void A_shot_egg_and_dillan_count_are_saved_and_stay_gone_when_the_level_loads_again()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset("Level");
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         CurrentData cd = Level(true, inspectorEggs: 2);
         Assert.Equal(2, cd.eggs);
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(3, cd.eggs);
         Assert.True(cd.collectedEggs[2]);
         Assert.Equal(1, cd.dillans);
@@ -62,9 +62,9 @@ public class SaveTests
         Assert.Equal(2, Weapons.Count("Sparkle(Clone)"));
 
         SceneManager.LoadScene("Level");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         cd = Level(false);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(3, cd.eggs);
         Assert.Equal(1, cd.dillans);
         Assert.True(cd.collectedEggs[2]);
@@ -75,7 +75,7 @@ public class SaveTests
         Level(false);
         EggColectable clicked = Object.FindObjectsOfType<EggColectable>()[0];
         clicked.gameObject.SendMessage("OnMouseDown");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.False(clicked);
         Assert.Equal(4, Saver.Load().eggs);
         Assert.True(Saver.Load().eg3);
@@ -95,9 +95,9 @@ public class SaveTests
     [Fact]
     public void Each_shot_easter_egg_adds_a_point_for_the_shooter_and_refreshes_the_scoreboard()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 2, configure: g => Weapons.Arm(g, false));
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         gm.playerPoints[1] = 2;
         for (int i = 0; i < 2; i++)
         {
@@ -111,7 +111,7 @@ public class SaveTests
             egg.SetActive(true);
         }
         Weapons.Fire(gm.player[1].GetComponent<Player>().basicShot, 2, new Vector3(2, 0, -6), 90f);
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Assert.Equal(4, gm.playerPoints[1]);
         Assert.Equal("4", gm.screen.GetComponent<WinnerDisplay>().PlayerText[1].text);
         Assert.Equal(0, Weapons.Count<EasterEGGpickup>());

@@ -17,7 +17,7 @@ public class SceneryTests
     [Fact]
     public void Scenery_turns_moves_recolours_scrolls_animates_and_hides_as_set()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Host.Reset("Scenery");
         Random.InitState(7);
         Prop<Rotator>("Rotator", Vector3.zero).RateOfRotate = 90f;
@@ -52,7 +52,7 @@ public class SceneryTests
         Assert.Null(spinner.transform.parent);
         Assert.Null(walker.t1.parent);
 
-        Scene.Run(1f);
+        Frames.Run(1f);
         Assert.Equal(90f, props[0].transform.eulerAngles.y, 1);
         Assert.Equal(45f, props[1].transform.eulerAngles.y, 1);
         Assert.Equal(50f, props[2].transform.eulerAngles.x, 1);

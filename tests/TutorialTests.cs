@@ -16,14 +16,14 @@ public class TutorialTests
     [Fact]
     public void One_use_triggers_change_the_player_once_and_vanish()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(3, 1, health: 100f, configure: g =>
         {
             Weapons.Arm(g, false);
             g.mines = 3;
             g.powerShots = 4;
         });
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         Player pl = gm.player[0].GetComponent<Player>();
         pl.enLoading = false;
         pl.enbumpers = false;
@@ -42,7 +42,7 @@ public class TutorialTests
         {
             t.SetActive(true);
             gm.player[0].transform.position = t.transform.position;
-            Scene.Run(0.1f);
+            Frames.Run(0.1f);
             Assert.False(t);
         }
         Assert.Equal(50f, pl.GetComponent<Health>().health);
@@ -58,7 +58,7 @@ public class TutorialTests
     [Fact]
     public void The_gate_opens_when_its_health_dies_and_a_killed_dog_stays_gone()
     {
-        Scene.Quiet();
+        Frames.Quiet();
         Arena.Build(2, 1);
         Game_Rules gr = GameObject.FindWithTag("GR").GetComponent<Game_Rules>();
         Health gateHealth = Weapons.Dummy();
@@ -73,23 +73,23 @@ public class TutorialTests
         killer.SetActive(true);
         dog.SetActive(true);
 
-        Scene.Run(0.2f);
+        Frames.Run(0.2f);
         Assert.True(gate);
         Assert.True(dog);
         gateHealth.DoDamage(20f, 1);
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.False(gate);
         Assert.True(gr.aliveDog);
 
         dogHealth.DoDamage(20f, 1);
-        Scene.Run(0.1f);
+        Frames.Run(0.1f);
         Assert.False(gr.aliveDog);
         SceneManager.LoadScene("Tutorial");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         dog = Arena.SceneObject("Dog", "Untagged");
         dog.AddComponent<DogScript>();
         dog.SetActive(true);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.False(dog);
     }
 }

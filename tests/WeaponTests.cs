@@ -10,14 +10,14 @@ public class WeaponTests
         Weapons.Press("Fire11");
         Assert.Equal(1, Weapons.Count<BasicProjectile>());
         Assert.Equal(1, Object.FindObjectsOfType<BasicProjectile>()[0].GetComponent<Team>().player);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(1, Weapons.Count<BasicProjectile>());
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(2, Weapons.Count<BasicProjectile>());
         Weapons.Release("Fire11");
 
         pl.powerShots = 12;
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(10, pl.powerShots);
 
         Weapons.Press("Triple1");
@@ -31,14 +31,14 @@ public class WeaponTests
         Weapons.Release("Richo1");
 
         pl.powerShots = 0;
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Host.Hold("Snippy1", true);
         Weapons.Press("Fire11");
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Same(pl.GetComponent<Health>().damagedMaterial, pl.turretMR.material);
         Assert.Equal(0, Weapons.Count("Target(Clone)"));
         Assert.Equal(0, Weapons.Count<BasicProjectile>());
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Assert.Same(pl.highMat, pl.turretMR.material);
     }
 
@@ -57,7 +57,7 @@ public class WeaponTests
 
         pl.currentPowShot = 2;
         float speed = pl.speed;
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Assert.Equal(speed / 4, pl.speed);
         Assert.Equal(19, pl.target.layer);
         Assert.Same(md.p1T, pl.target.GetComponent<MeshRenderer>().material);
@@ -67,7 +67,7 @@ public class WeaponTests
         Assert.Equal(speed, pl.speed);
         Assert.Equal(4, pl.powerShots);
 
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Assert.Equal(1, Weapons.Count("Target(Clone)"));
         Weapons.Release("Snippy1");
         Assert.Equal(0, Weapons.Count("Target(Clone)"));
@@ -79,9 +79,9 @@ public class WeaponTests
         Weapons.Press("Fire11");
         Assert.Equal(1, Weapons.Count<Richo_Bullet>());
         Assert.Equal(3, pl.powerShots);
-        Scene.Run(pl.rateOfRichoShot - 0.2f);
+        Frames.Run(pl.rateOfRichoShot - 0.2f);
         Assert.Equal(3, pl.powerShots);
-        Scene.Run(0.3f);
+        Frames.Run(0.3f);
         Assert.Equal(2, pl.powerShots);
     }
 
@@ -92,12 +92,12 @@ public class WeaponTests
         Weapons.Press("Mine1");
         Assert.Equal(0, Weapons.Count("Mine(Clone)"));
         Host.SetAxis("LVertical1", 1f);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
         Assert.Equal(1, Weapons.Count("Mine(Clone)"));
         Assert.Equal(2, pl.mines);
 
         pl.enMines = false;
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Assert.Equal(2, pl.mines);
         Weapons.Release("Mine1");
 
@@ -128,7 +128,7 @@ public class WeaponTests
         Assert.Equal(1, Weapons.Count("TripleShot(Clone)"));
         Assert.Equal(0, pl.tripleShots);
         Weapons.Release("Triple1");
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Weapons.Press("Triple1");
         Assert.Equal(0, Weapons.Count("TripleShot(Clone)"));
         Weapons.Release("Triple1");
@@ -140,7 +140,7 @@ public class WeaponTests
         Assert.Equal(1, Weapons.Count<BasicProjectile>());
         Assert.Equal(0, pl.sniperShots);
 
-        Scene.Run(0.4f);
+        Frames.Run(0.4f);
         Weapons.Press("Richo1");
         Assert.Equal(1, Weapons.Count<Richo_Bullet>());
         Assert.Equal(0, pl.richoShots);
@@ -150,7 +150,7 @@ public class WeaponTests
         Assert.Equal(1, Weapons.Count("Pillar(Clone)"));
         Assert.Equal(0, pl.pillars);
         Weapons.Release("Pillar1");
-        Scene.Run(0.6f);
+        Frames.Run(0.6f);
         Weapons.Press("Mine1");
         Assert.Equal(1, Weapons.Count("Mine(Clone)"));
         Assert.Equal(-1, pl.mines);

@@ -91,14 +91,14 @@ public static class Weapons
     /// </summary>
     public static Player Ready(bool regular, System.Action<GameMaster> gear = null, bool keyboard = false)
     {
-        Scene.Quiet();
+        Frames.Quiet();
         GameMaster gm = Arena.Build(2, 1, keyboard: keyboard, configure: g =>
         {
             Arm(g, regular);
             gear?.Invoke(g);
         });
         gm.player[1].transform.position = new Vector3(0, 0, 10);
-        Scene.Run(2.6f);
+        Frames.Run(2.6f);
         return gm.player[0].GetComponent<Player>();
     }
 
@@ -137,12 +137,12 @@ public static class Weapons
     public static void Press(string button)
     {
         Host.Hold(button, true);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
     }
 
     public static void Release(string button)
     {
         Host.Hold(button, false);
-        Host.Step(Scene.Frame);
+        Host.Step(Frames.Frame);
     }
 }

@@ -79,7 +79,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Input.BeginFrame();
-            List<MonoBehaviour> live = Live();
+            List<MonoBehaviour> live = Live<MonoBehaviour>();
             foreach (MonoBehaviour b in live)
             {
                 StartIfNeeded(b);
@@ -93,7 +93,7 @@ namespace UnityEngine
                 }
             }
             Physics.Step(deltaTime);
-            foreach (MonoBehaviour b in Live())
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
             {
                 if (Runs(b))
                 {
@@ -106,8 +106,6 @@ namespace UnityEngine
         }
 
         static bool Runs(Behaviour b) => !b.destroyed && b.awoken && b.enabled && b.go.inScene && b.go.activeInHierarchy;
-
-        internal static List<MonoBehaviour> Live() => Live<MonoBehaviour>();
 
         internal static List<T> Live<T>() where T : Component
         {

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// Frame stepping shared by the tests; the arena itself comes from the example's Arena.
 /// </summary>
-public static class Scene
+public static class Frames
 {
     public const float Frame = 0.02f;
 
