@@ -292,9 +292,10 @@ public class GameMaster : MonoBehaviour {
 
 
 		if (gameMode == 1) {
-			// A round ends when one player is left; surviving slots score a point. Blank slots are
-			// skipped through the player count or the blank check.
-			if (hasStarted == true && alivePlayerNumber == 1) {
+			// A round ends when one player or none is left; surviving slots score a point, so a
+			// double knock-out scores nobody. Blank slots are skipped through the player count or
+			// the blank check.
+			if (hasStarted == true && alivePlayerNumber <= 1) {
 
 				if (deadplayers [0] == false && player[0] != blank){
 					playerPoints [0]++;

@@ -12,6 +12,27 @@ public class MatchRulesTests
     {
         Frames.Quiet();
         GameMaster gm = Arena.Build(2, 1);
+        Frames.Run(3f);
+
+        // A double knock-out: both shots land in the same frame, nobody scores and a new round starts.
+        for (int i = 0; i < 2; i++)
+        {
+            gm.player[i].GetComponent<Health>().health = 10f;
+            Weapons.Fire(gm.player[i].GetComponent<Player>().basicShot, 2 - i, gm.player[i].transform.position - new Vector3(0, 0, 3), 0f);
+        }
+        Frames.RunUntil(() => gm.timeTillStart > 3f, 1f);
+        Assert.Equal(new[] { 0, 0, 0, 0 }, gm.playerPoints);
+        Assert.Equal(2, gm.alivePlayerNumber);
+        Assert.Equal(Time.time + gm.standeredTimeTillStart, gm.timeTillStart, 3);
+        for (int i = 0; i < 2; i++)
+        {
+            Health health = gm.player[i].GetComponent<Health>();
+            Assert.Equal(2 - i, health.lastHit);
+            Assert.Equal(30f, health.health);
+            Assert.False(health.hasdied);
+            Assert.Equal(gm.spawnPoints[i].position, gm.player[i].transform.position);
+        }
+
         Arena.AimBots(gm);
         Material_DataBase md = GameObject.FindWithTag("MD").GetComponent<Material_DataBase>();
         WinnerDisplay board = gm.screen.GetComponent<WinnerDisplay>();
