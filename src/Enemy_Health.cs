@@ -37,13 +37,12 @@ public class Enemy_Health : MonoBehaviour
     void Update()
     {
 
-        if (health <= 0)
+        if (health <= 0 && !sentmessage)
         {
-            // Calls SomeoneWon on every frame health is zero or below; sentmessage is set but
-            // never checked here, and GameRules.Reset restoring health is what stops the repeats.
-            gr.SomeoneWon(1);
-
+            // Reported once; GameRules.Reset clears sentmessage for the next round.
             sentmessage = true;
+
+            gr.SomeoneWon(1);
         }
 
 

@@ -148,8 +148,7 @@ public class GameRules : MonoBehaviour
 
 
 
-        // Reset restores health, which stops the health scripts from calling SomeoneWon again
-        // every frame.
+        // Until a player has two wins the next round starts at once.
         if (pl2score != 2 && pl1score != 2)
         {
             Reset();

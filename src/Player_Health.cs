@@ -36,13 +36,12 @@ public class Player_Health : MonoBehaviour
     void Update()
     {
 
-        if (health <= 0)
+        if (health <= 0 && !sentmessage)
         {
-            // Repeats every frame while health stays at zero or below; GameRules.Reset restoring
-            // health ends it.
-            gr.SomeoneWon(2);
-
+            // Reported once; GameRules.Reset clears sentmessage for the next round.
             sentmessage = true;
+
+            gr.SomeoneWon(2);
         }
 
 

@@ -181,6 +181,14 @@ public class PrototypeTests
         Assert.True(gr.resetButton.interactable);
         Assert.True(gr.menueText.enabled);
         Assert.True(enemy.health <= 0f);
+
+        enemy.transform.position = new Vector3(5, 0, 4);
+        Frames.Run(2f);
+        Assert.Equal(2f, gr.pl1score);
+        Assert.Equal(0f, gr.pl2score);
+        Assert.True(enemy.health <= 0f);
+        Assert.Equal(new Vector3(5, 0, 4), enemy.transform.position);
+        Assert.Equal("Player 1 Wins!!!!!!!!!!!!!!", gr.text.text);
     }
 
     [Fact]
