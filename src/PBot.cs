@@ -113,6 +113,8 @@ public class PBot : MonoBehaviour
         {
             pl.fire1 = false;
         }
+        // The sniper power shot fires on fire1Down.
+        pl.fire1Down = pl.fire1;
     }
 
     public void Moveing()

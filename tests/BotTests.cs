@@ -4,11 +4,14 @@ using Xunit;
 
 public class BotTests
 {
-    [Fact]
-    public void A_bot_steers_by_its_agent_turns_toward_its_target_and_loads_and_fires_power_shots_at_players_it_sees()
+    /// <summary>
+    /// A two-player arena where player 2 is a bot with two power shots, aimed at an idle player 1;
+    /// the seed sets the shots it rolls.
+    /// </summary>
+    static PBot Bot(int seed)
     {
         Frames.Quiet();
-        Random.InitState(4);
+        Random.InitState(seed);
         GameMaster gm = Arena.Build(2, 1, configure: g =>
         {
             Weapons.Arm(g, false);
@@ -17,8 +20,16 @@ public class BotTests
             g.powerShots = 2;
         });
         Arena.AimBots(gm);
+        gm.player[0].GetComponent<PBot>().enabled = false;
+        gm.player[0].GetComponent<Player>().bot = false;
         Frames.Run(2.6f);
-        PBot bot = gm.player[1].GetComponent<PBot>();
+        return gm.player[1].GetComponent<PBot>();
+    }
+
+    [Fact]
+    public void A_bot_steers_by_its_agent_turns_toward_its_target_and_loads_and_fires_power_shots_at_players_it_sees()
+    {
+        PBot bot = Bot(1);
         Player pl = bot.pl;
 
         Assert.Equal(1f, pl.RHorizontal);
@@ -41,6 +52,20 @@ public class BotTests
         Host.Step(Frames.Frame);
         Assert.False(pl.loadFireSHot);
         Assert.Equal(bot.standeredRange, bot.ag.stoppingDistance);
+    }
+
+    [Fact]
+    public void A_bot_with_the_sniper_rolled_fires_it_at_the_player_it_sees()
+    {
+        PBot bot = Bot(4);
+        Health rival = bot.target.GetComponent<Health>();
+        Assert.Equal(2, bot.pl.currentPowShot);
+
+        Frames.RunUntil(() => rival.health < 30f, 3f);
+        Assert.Equal(2, bot.pl.currentPowShot);
+        Assert.Equal(1, bot.pl.powerShots);
+        Assert.Equal(20f, rival.health);
+        Assert.Equal(2, rival.lastHit);
     }
 
     [Fact]
