@@ -17,10 +17,10 @@ public class Base_Rotator : MonoBehaviour
 
         if(!pl.dead)
         {
-            if (rb.velocity != new Vector3(0f, 0f, 0f))
+            if (new Vector3(m.x, 0f, m.z) != new Vector3(0f, 0f, 0f))
             {
                 // Faces the horizontal direction of travel; vertical velocity is dropped so the
-                // base never tilts.
+                // base never tilts, and with no horizontal travel it keeps its heading.
                 transform.rotation = Quaternion.LookRotation(new Vector3(m.x, 0f, m.z));
             }
             else if (rb.velocity == new Vector3(0f, 0f, 0f) && pl.RHorizontal != 0f)

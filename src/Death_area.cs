@@ -64,6 +64,12 @@ public class Death_area : MonoBehaviour
         }
     }
 
+    // Re-marks a player still inside, so leaving a DeathAreaHelpers collider does not end the damage.
+    private void OnTriggerStay(Collider other)
+    {
+        OnTriggerEnter(other);
+    }
+
     private void OnTriggerExit(Collider other)//who left
     {
         if (other.gameObject.tag == "Player")

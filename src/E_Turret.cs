@@ -21,7 +21,7 @@ public class E_Turret : MonoBehaviour
 
     void Awake()
     {
-        if(GameObject.FindWithTag("GR").GetComponent<Game_Rules>() != null)
+        if(GameObject.FindWithTag("GR") != null)
         {
             //if the game rules say i should not be active
             if(GameObject.FindWithTag("GR").GetComponent<Game_Rules>().mapHazards == false)

@@ -8,9 +8,17 @@ public class Escape : MonoBehaviour
 {
 
 
+    static Escape kept;
+
     public void Awake()
     {
-        // Each load of a scene containing this object adds another persistent copy.
+        // One copy is kept; a later load of a scene containing this object removes the new one.
+        if (kept != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        kept = this;
         DontDestroyOnLoad(gameObject);
     }
 

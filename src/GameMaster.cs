@@ -324,22 +324,30 @@ public class GameMaster : MonoBehaviour {
 
 				screen.GetComponent<WinnerDisplay> ().UpdateScreen ();
 
-				// Three round wins end the match. This needs the "GR" object; the fallback start
-				// in Awake creates none.
+				// Three round wins end the match. The winner goes to the "GR" object when there is
+				// one; the fallback start in Awake creates none.
 				if (playerPoints [0] == 3) {
-					GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 1;
+					if (GameObject.FindWithTag ("GR") != null) {
+						GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 1;
+					}
 					SceneManager.LoadScene ("WinScreen");
 				}
 				if (playerPoints [1] == 3) {
-					GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 2;
+					if (GameObject.FindWithTag ("GR") != null) {
+						GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 2;
+					}
 					SceneManager.LoadScene ("WinScreen");
 				}
 				if (playerPoints [2] == 3) {
-					GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 3;
+					if (GameObject.FindWithTag ("GR") != null) {
+						GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 3;
+					}
 					SceneManager.LoadScene ("WinScreen");
 				}
 				if (playerPoints [3] == 3) {
-					GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 4;
+					if (GameObject.FindWithTag ("GR") != null) {
+						GameObject.FindWithTag ("GR").GetComponent<Game_Rules> ().lastWinner = 4;
+					}
 					SceneManager.LoadScene ("WinScreen");
 				}
 				// Players are frozen again and a new countdown runs; Update unfreezes them

@@ -10,9 +10,8 @@ public class HazardControllerDark : MonoBehaviour
 
     private void Awake()
     {
-        // FindGameObjectWithTag returns null when no GR object exists, so this check does not
-        // guard against a missing GR object.
-        if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>() != null)
+        // Without a GR object the lights stay as they are.
+        if (GameObject.FindGameObjectWithTag("GR") != null)
         {
             if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>().mapHazards == false)
             {

@@ -13,7 +13,7 @@ public class HazardsSwitcher : MonoBehaviour
     {
         if (timetopie ==true)
         {
-            if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>() != null)
+            if (GameObject.FindGameObjectWithTag("GR") != null)
             {
                 if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>().mapHazards == false)
                 {
@@ -24,7 +24,7 @@ public class HazardsSwitcher : MonoBehaviour
                 }
             }
         }
-        else if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>() != null)
+        else if (GameObject.FindGameObjectWithTag("GR") != null)
         {
             if (GameObject.FindGameObjectWithTag("GR").GetComponent<Game_Rules>().mapHazards == false)
             {

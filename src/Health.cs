@@ -121,7 +121,10 @@ public class Health : MonoBehaviour
     
     public void Revive()
     {
-        pl.dead = false;
+        if(!dummy)
+        {
+            pl.dead = false;
+        }
 
         foreach(GameObject b in body)
         {

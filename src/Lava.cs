@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Damages players on contact and scrolls its texture diagonally.
+/// Damages players on contact and scrolls its texture diagonally while map hazards are on.
 /// </summary>
 public class Lava : MonoBehaviour
 {
@@ -29,9 +29,8 @@ public class Lava : MonoBehaviour
 
         if (GameObject.FindWithTag("GR") != null)
         {
-            // Unlike ConveyerBelt, this turns the belt off when mapHazards is true; on is never
-            // read below.
-            if (GameObject.FindWithTag("GR").GetComponent<Game_Rules>().mapHazards)
+            // Hazards off stops both the scroll and the damage, as on ConveyerBelt.
+            if (!GameObject.FindWithTag("GR").GetComponent<Game_Rules>().mapHazards)
             {
                 on = false;
             }
@@ -44,16 +43,18 @@ public class Lava : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
-        currentoffset += TrackMoveingSpeed * Time.deltaTime;
-        // The same offset goes on both axes, so the texture drifts along the diagonal.
-        mr.material.SetTextureOffset(Shader.PropertyToID("_DetailAlbedoMap"), new Vector2(currentoffset, currentoffset));
+        if (on)
+        {
+            currentoffset += TrackMoveingSpeed * Time.deltaTime;
+            // The same offset goes on both axes, so the texture drifts along the diagonal.
+            mr.material.SetTextureOffset(Shader.PropertyToID("_DetailAlbedoMap"), new Vector2(currentoffset, currentoffset));
+        }
 
     }
 
     private void OnCollisionEnter(Collision collision)
     {
-        if (collision.collider.tag == "Player")
+        if (on && collision.collider.tag == "Player")
         {
 
             // Only the first contact frame deals damage; a player resting on the lava is not hit

@@ -50,10 +50,16 @@ public class Menue_Script : MonoBehaviour
     {
         gr = GameObject.FindWithTag("GR").GetComponent<Game_Rules>();
         UpDateCamera();
-        // Used here to update the label; it also lowers Players by one if it is above 2.
-        PlayersDown();
-        // Used here to set the label. It switches the mode, so a starting mode of 1 becomes 2.
-        modeLastManStanding();
+        // The labels show the count and mode as they are, without changing them.
+        HowManyPlayerText.text = "Players: " + Players.ToString();
+        if (mode == 1)
+        {
+            gamemodeDisplay.text = "Mode: Last Man Standing";
+        }
+        else if (mode == 2)
+        {
+            gamemodeDisplay.text = "Mode: DeathMatch";
+        }
         // Shows the values already stored in the rules, so returning to the menu keeps them.
         time = gr.time;
         health = gr.health;

@@ -6,6 +6,8 @@ using UnityEngine.Experimental.Rendering;
 public class NoSeeLights : MonoBehaviour
 {
     public int whatlightdosee;
+    // The tagged lights found before this camera renders, so OnPostRender can turn them back on.
+    GameObject[] lights = new GameObject[0];
 	void Start()
     {
 		
@@ -21,7 +23,7 @@ public class NoSeeLights : MonoBehaviour
     /// </summary>
     void OnPreRender()
     {
-        GameObject[] lights = GameObject.FindGameObjectsWithTag("Light");
+        lights = GameObject.FindGameObjectsWithTag("Light");
         foreach (GameObject g in lights)
         {
             // With whatlightdosee outside 1 to 4, every light stays on.
@@ -65,9 +67,8 @@ public class NoSeeLights : MonoBehaviour
     /// </summary>
     void OnPostRender()
     {
-        // FindGameObjectsWithTag only returns active objects, so lights turned off earlier are not
-        // found here.
-        GameObject[] lights = GameObject.FindGameObjectsWithTag("Light");
+        // FindGameObjectsWithTag only returns active objects, so the lights found in OnPreRender are
+        // used rather than a new search.
         foreach (GameObject g in lights)
         {
                 g.SetActive(true);   

@@ -47,9 +47,8 @@ public class PBot : MonoBehaviour
     {
         Ray ray = new Ray(pl.shotSpawn.position, transform.forward);
         Debug.DrawRay(pl.shotSpawn.position, transform.forward, Color.red);
-        // The int cast makes the mask the maxDistance argument, so the ray length equals the
-        // mask's bit value and all layers are tested.
-        Physics.Raycast(ray, out hit, (int)whatIsPlayer);
+        // The ray has no length limit and only tests the layers in whatIsPlayer.
+        Physics.Raycast(ray, out hit, Mathf.Infinity, (int)whatIsPlayer);
     }
 
     public void Targeting()
@@ -63,9 +62,8 @@ public class PBot : MonoBehaviour
         if(Time.time > nextChangeShot)
         {
             
-            // The int overload excludes the upper bound, so this yields only 1 or 2 and the branch
-            // for 3 is never taken here.
-            currentshot = Random.Range(1, 3);
+            // The int overload excludes the upper bound, so this yields 1, 2 or 3.
+            currentshot = Random.Range(1, 4);
             pl.currentPowShot = currentshot;
 
             if (currentshot == 1)
@@ -140,19 +138,20 @@ public class PBot : MonoBehaviour
 
         Destroy(tu);
 
-        // A dead zone of 3 degrees either side stops turning jitter. Angles are compared raw, so
-        // across the 0/360 seam the bot may turn the long way.
-        if(rotation.y + 3 > transform.eulerAngles.y && rotation.y - 3 < transform.eulerAngles.y)
+        // A dead zone of 3 degrees either side stops turning jitter. The signed difference takes
+        // the short way across the 0/360 seam.
+        float turn = Mathf.DeltaAngle(transform.eulerAngles.y, rotation.y);
+        if(turn < 3 && turn > -3)
         {
             pl.RHorizontal = 0;
         }
         else
         {
-            if (rotation.y > transform.eulerAngles.y)
+            if (turn > 0)
             {
                 pl.RHorizontal = 1;
             }
-            else if (rotation.y < transform.eulerAngles.y)
+            else if (turn < 0)
             {
                 pl.RHorizontal = -1;
             }

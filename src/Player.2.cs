@@ -174,6 +174,7 @@ public class Player : MonoBehaviour
                 fire1Down = Input.GetButtonDown("Fire1K");
                 fire1Up = Input.GetButtonUp("Fire1K");
                 fireSnippyDown = Input.GetButtonDown("SnippyK");
+                fireSnippy = Input.GetButton("SnippyK");
                 mineButton = Input.GetButton("MineK");
 
                 loadFireSHot = Input.GetButton("SnippyK");
@@ -496,7 +497,7 @@ public class Player : MonoBehaviour
                     target.transform.position = hit.point;
                 }
 
-                if (Time.time > nextFireB && fireSnippyUp && tripleShots > 0 && aiming || Time.time > nextFireB && fireSnippyUp && infanateTripleShots && aiming)
+                if (Time.time > nextFireB && fireSnippyUp && sniperShots > 0 && aiming || Time.time > nextFireB && fireSnippyUp && infanateSniperShots && aiming)
                 {
                     GameObject tempShot = Instantiate(sniperShot, shotSpawn.position, Quaternion.Euler(new Vector3(90f, transform.rotation.eulerAngles.y, 0f)));
                     GameObject tempEffect = Instantiate(shootEffect, shootEffectSpawn.position, transform.rotation);

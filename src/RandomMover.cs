@@ -16,8 +16,8 @@ public class RandomMover : MonoBehaviour
         // The integer overload excludes 10, so only 8 and 9 pass.
         if (Random.Range(0, 10) > 7)
         {
-            // The integer Range(-1, 1) excludes 1, so each offset is -1 or 0 and never positive.
-            transform.position = new Vector3(vec.x + Random.Range(-1, 1), vec.y + Random.Range(-1, 1), vec.z + Random.Range(-1, 1));
+            // The integer Range(-1, 2) excludes 2, so each offset is -1, 0 or 1.
+            transform.position = new Vector3(vec.x + Random.Range(-1, 2), vec.y + Random.Range(-1, 2), vec.z + Random.Range(-1, 2));
         }
 	}
 }

@@ -31,10 +31,12 @@ public static class Saver
             // The binder limits deserialization to Collectables and to primitive or string values,
             // including arrays of them.
             formatter.Binder = new SaveFileBinder();
-            FileStream stream = new FileStream(path, FileMode.Open);
-            Collectables crntd = formatter.Deserialize(stream) as Collectables;
-
-            stream.Close();
+            // The stream is closed even when the binder aborts the load.
+            Collectables crntd;
+            using (FileStream stream = new FileStream(path, FileMode.Open))
+            {
+                crntd = formatter.Deserialize(stream) as Collectables;
+            }
 
             return crntd;
         }

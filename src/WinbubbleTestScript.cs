@@ -43,6 +43,11 @@ public class WinbubbleTestScript : MonoBehaviour
     /// </summary>
     private void OnValidate()
     {
+        // Until all four images are assigned there is nothing to fill.
+        if (IMB == null || IMR == null || IMG == null || IMY == null)
+        {
+            return;
+        }
         float i = IB + IR + IG + IY;
 
         IMB.fillAmount = IB / i;

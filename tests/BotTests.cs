@@ -31,6 +31,14 @@ public class BotTests
     {
         PBot bot = Bot(1);
         Player pl = bot.pl;
+        // The ray only tests the player layers, so a crate just ahead of the gun is not what it hits.
+        GameObject crate = Arena.SceneObject("Crate", "Untagged");
+        crate.transform.position = pl.shotSpawn.position + pl.transform.forward * 1.5f;
+        BoxCollider box = crate.AddComponent<BoxCollider>();
+        crate.SetActive(true);
+        Host.Step(Frames.Frame);
+        Assert.NotSame(box, bot.hit.collider);
+        Object.Destroy(crate);
 
         Assert.Equal(1f, pl.RHorizontal);
         Assert.Equal(bot.ag.desiredVelocity.x, pl.LHorizontal);
@@ -57,7 +65,7 @@ public class BotTests
     [Fact]
     public void A_bot_with_the_sniper_rolled_fires_it_at_the_player_it_sees()
     {
-        PBot bot = Bot(4);
+        PBot bot = Bot(9);
         Health rival = bot.target.GetComponent<Health>();
         Assert.Equal(2, bot.pl.currentPowShot);
 
@@ -66,6 +74,17 @@ public class BotTests
         Assert.Equal(1, bot.pl.powerShots);
         Assert.Equal(20f, rival.health);
         Assert.Equal(2, rival.lastHit);
+    }
+
+    [Fact]
+    public void A_bot_with_the_third_shot_rolled_keeps_standard_range_and_fires_a_ricochet()
+    {
+        PBot bot = Bot(4);
+        Assert.Equal(3, bot.pl.currentPowShot);
+        Assert.Equal(bot.standeredRange, bot.currentRange);
+
+        Frames.RunUntil(() => bot.pl.powerShots < 2, 3f);
+        Assert.Equal(1, Weapons.Count<Richo_Bullet>());
     }
 
     [Fact]

@@ -35,9 +35,11 @@ public class DrivingTests
         Assert.InRange(gear.transform.eulerAngles.y, 90f - pl.turnSpeed * 0.5f, 90f - pl.turnSpeed * 0.45f);
 
         Host.SetAxis("RHorizontal1", 0f);
+        float heading = gear.transform.eulerAngles.y;
         rb.velocity = new Vector3(0, -1, 0);
         Host.Step(Frames.Frame);
         Assert.Equal(new Vector3(0, pl.fallSpeed, 0), rb.velocity);
+        Assert.Equal(heading, gear.transform.eulerAngles.y, 2);
 
         pl.dead = true;
         Host.SetAxis("LVertical1", 1f);

@@ -54,9 +54,14 @@ public class HazardTests
         Put(gm, 0, new Vector3(-3, 0, 7.5f));
         Frames.Run(0.5f);
         Assert.Equal(15f, health.health);
+        // Leaving the helper while still inside the zone keeps the damage going.
+        Put(gm, 0, new Vector3(-3, 0, 6));
+        Put(gm, 0, new Vector3(-3, 0, 5));
+        Frames.Run(0.5f);
+        Assert.Equal(10f, health.health);
         Put(gm, 0, new Vector3(-3, 0, 12));
         Frames.Run(1f);
-        Assert.Equal(15f, health.health);
+        Assert.Equal(10f, health.health);
         Assert.All(da.enteredPlayers, p => Assert.Null(p));
 
         GameObject lava = Box("Lava", new Vector3(-3, 0, -5), false);
@@ -66,7 +71,7 @@ public class HazardTests
         lava.SetActive(true);
         Put(gm, 0, new Vector3(-3, 0, -5));
         Frames.Run(0.5f);
-        Assert.Equal(8f, health.health);
+        Assert.Equal(3f, health.health);
         Vector2 offset = lava.GetComponent<MeshRenderer>().material.GetTextureOffset(Shader.PropertyToID("_DetailAlbedoMap"));
         Assert.True(offset.x > 1.4f);
         Assert.Equal(offset.x, offset.y);
@@ -234,5 +239,7 @@ public class HazardTests
         cam.SendMessage("OnPreRender");
         Assert.False(lights[0].activeSelf);
         Assert.True(lights[1].activeSelf);
+        cam.SendMessage("OnPostRender");
+        Assert.True(lights[0].activeSelf);
     }
 }

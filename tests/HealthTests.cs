@@ -62,5 +62,9 @@ public class HealthTests
         Assert.False(body.activeSelf);
         Assert.Equal(3, gm.alivePlayerNumber);
         Assert.Equal(new[] { false, false, false, false }, gm.deadplayers);
+
+        health.Revive();
+        Assert.True(body.activeSelf);
+        Assert.False(health.hasdied);
     }
 }

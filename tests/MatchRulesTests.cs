@@ -113,9 +113,17 @@ public class MatchRulesTests
     public void Without_game_rules_the_scene_starts_a_two_player_last_man_standing_match()
     {
         Frames.Quiet();
-        GameMaster gm = Arena.Build(4, 2, rules: false);
+        GameMaster gm = Arena.Build(4, 2, configure: g => Weapons.Arm(g, false), rules: false);
         Assert.Equal(1, gm.gameMode);
         Assert.Equal(2, gm.playingPlayers);
         Assert.Null(gm.player[2].GetComponent<Player>());
+
+        // The third win ends the match, with no Game_Rules to take the winner.
+        Frames.Run(3f);
+        gm.playerPoints[0] = 2;
+        gm.player[1].GetComponent<Health>().DoDamage(100f, 1);
+        Frames.RunUntil(() => SceneManager.GetActiveScene().name == "WinScreen", 1f);
+        Assert.Equal("WinScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal(3, gm.playerPoints[0]);
     }
 }

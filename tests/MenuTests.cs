@@ -58,8 +58,8 @@ public class MenuTests
     {
         Menue_Script ms = Menu();
         Game_Rules gr = GameObject.FindWithTag("GR").GetComponent<Game_Rules>();
-        Assert.Equal("Players: 2", ms.HowManyPlayerText.text);
-        Assert.Equal("Mode: DeathMatch", ms.gamemodeDisplay.text);
+        Assert.Equal("Players: 3", ms.HowManyPlayerText.text);
+        Assert.Equal("Mode: Last Man Standing", ms.gamemodeDisplay.text);
         Assert.Equal("Time: 120", ms.timeText.text);
         Assert.Equal("Health: 50", ms.healthText.text);
 
@@ -77,10 +77,10 @@ public class MenuTests
         ms.PlayersUP();
         ms.PlayersUP();
         Assert.Equal("Players: 4", ms.HowManyPlayerText.text);
-        ms.modeLastManStanding();
-        Assert.Equal("Mode: Last Man Standing", ms.gamemodeDisplay.text);
         ms.modeDeathMatch();
         Assert.Equal("DeathMatch", ms.gamemodeDisplay.text);
+        ms.modeLastManStanding();
+        Assert.Equal("Mode: Last Man Standing", ms.gamemodeDisplay.text);
 
         ms.time = 600f;
         ms.moreTime();
@@ -99,7 +99,7 @@ public class MenuTests
         Host.Step(Frames.Frame);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(4, gr.Players);
-        Assert.Equal(2, gr.gameMode);
+        Assert.Equal(1, gr.gameMode);
         Assert.True(GameObject.FindWithTag("GR"));
     }
 
@@ -124,10 +124,10 @@ public class MenuTests
         Assert.Equal("Dillan The Dinosour", ms.mapNames[19]);
         Assert.Equal(3f, light.intensity);
         Assert.Equal("Easter Egg Hunt!", ms.mapNames[20]);
-        Assert.True(ms.canplay[20]);
+        Assert.False(ms.canplay[20]);
         ms.modeDeathMatch();
         Host.Step(Frames.Frame);
-        Assert.False(ms.canplay[20]);
+        Assert.True(ms.canplay[20]);
 
         ms.map = 4;
         Frames.Run(1f);

@@ -58,7 +58,7 @@ public class SceneryTests
         Assert.Equal(50f, props[2].transform.eulerAngles.x, 1);
         Assert.NotEqual(Quaternion.identity.eulerAngles, spinner.transform.eulerAngles);
         Vector3 offset = jitter.transform.position - new Vector3(5, 5, 5);
-        Assert.True(offset != Vector3.zero && offset.x <= 0 && offset.y <= 0 && offset.z <= 0 && offset.x >= -1);
+        Assert.True(offset != Vector3.zero && Mathf.Abs(offset.x) <= 1 && Mathf.Abs(offset.y) <= 1 && Mathf.Abs(offset.z) <= 1);
         Assert.NotEqual(start, colours.GetComponent<MeshRenderer>().material.color);
         Assert.Equal(315f, looker.transform.eulerAngles.y, 1);
         Assert.InRange(walker.transform.position.z, 0f, 0.2f);

@@ -241,6 +241,16 @@ namespace UnityEngine
 
         public static float Abs(float f) => Math.Abs(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+
+        /// <summary>
+        /// The signed difference from current to target in -180 to 180 degrees.
+        /// </summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (float)Math.IEEERemainder(target - current, 360.0);
+            return d == -180f ? 180f : d;
+        }
+
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
     }
