@@ -146,7 +146,7 @@ public class MenuTests
         hazards.shader = Arena.Graphic<Image>(buttons, "HazardShade");
         hazards.color = Color.red;
         hazards.ogColor = Color.black;
-        var keys = buttons.AddComponent<Menue_Player1ControllsadaDwaljlljlkjadlawjLDAWALJWASDLADJSDDALDWJsa>();
+        var keys = buttons.AddComponent<Menue_Player1Controlls>();
         keys.theText = Arena.Graphic<Text>(buttons, "KeyLabel");
         keys.shader = Arena.Graphic<Image>(buttons, "KeyShade");
         keys.color = Color.blue;

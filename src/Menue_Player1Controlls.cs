@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Button that switches gr.p1KeybourdControlls and shows its state with text and color.
 /// </summary>
-public class Menue_Player1ControllsadaDwaljlljlkjadlawjLDAWALJWASDLADJSDDALDWJsa : MonoBehaviour
+public class Menue_Player1Controlls : MonoBehaviour
 {
     public Text theText;
     public Color color;
