@@ -13,15 +13,15 @@ public class Base_Rotator : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 m = rb.velocity;
+        Vector3 velocity = rb.velocity;
 
         if(!pl.dead)
         {
-            if (new Vector3(m.x, 0f, m.z) != new Vector3(0f, 0f, 0f))
+            if (new Vector3(velocity.x, 0f, velocity.z) != new Vector3(0f, 0f, 0f))
             {
                 // Faces the horizontal direction of travel; vertical velocity is dropped so the
                 // base never tilts, and with no horizontal travel it keeps its heading.
-                transform.rotation = Quaternion.LookRotation(new Vector3(m.x, 0f, m.z));
+                transform.rotation = Quaternion.LookRotation(new Vector3(velocity.x, 0f, velocity.z));
             }
             else if (rb.velocity == new Vector3(0f, 0f, 0f) && pl.RHorizontal != 0f)
                 transform.Rotate(new Vector3(0f, pl.RHorizontal * -pl.turnSpeed * Time.deltaTime, 0f));

@@ -24,13 +24,13 @@ public class Bullet_Health : MonoBehaviour
     void Awake()
         
     {
-        EH();
+        UpdateTeam();
         
-        // Re-read after EH so the flash can restore the player tint that EH just applied.
+        // Re-read after UpdateTeam so the flash can restore the player tint it just applied.
         origanalMaterial = mr[0].material;
     }
 
-    public void EH()
+    public void UpdateTeam()
     {
         // Needs an object tagged MD holding Material_DataBase in the scene, or this throws.
         md = GameObject.FindWithTag("MD").GetComponent<Material_DataBase>();

@@ -438,68 +438,68 @@ public class GameMaster : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Picks the spawn point whose nearest other player is farthest away; notent is the respawning
-	/// player's index, left out of the distance check. With no point better than 0, index 0 is
-	/// used.
+	/// Picks the spawn point whose nearest other player is farthest away; skippedPlayer is the
+	/// respawning player's index, left out of the distance check. With no point better than 0,
+	/// index 0 is used.
 	/// </summary>
-	public void DeathMatchRespawn(GameObject pl, int notent)
+	public void DeathMatchRespawn(GameObject pl, int skippedPlayer)
 	{
 		int i = 0;
-		int j = 0;
-		float b = 0f;
+		int bestSpawn = 0;
+		float bestDistance = 0f;
 		for (i = 0; i < 4; i++) {
 			Debug.Log (i.ToString ());
-				if (b < Mathf.Abs(GetClosesDistance (spawnPoints [i],notent))) {
+				if (bestDistance < Mathf.Abs(GetClosesDistance (spawnPoints [i],skippedPlayer))) {
 					
-					b = GetClosesDistance (spawnPoints [i],notent);
-					j = i;
+					bestDistance = GetClosesDistance (spawnPoints [i],skippedPlayer);
+					bestSpawn = i;
 			}
 		}
-		pl.transform.position = spawnPoints [j].position;
-		pl.transform.rotation = spawnPoints [j].rotation;
+		pl.transform.position = spawnPoints [bestSpawn].position;
+		pl.transform.rotation = spawnPoints [bestSpawn].rotation;
 }
 	/// <summary>
-	/// Returns the distance from startingpoint to the nearest player other than index notent; blank
-	/// slots also count, from their far-off spot.
+	/// Returns the distance from startingpoint to the nearest player other than index
+	/// skippedPlayer; blank slots also count, from their far-off spot.
 	/// </summary>
-	public float GetClosesDistance(Transform startingpoint, int notent)
+	public float GetClosesDistance(Transform startingpoint, int skippedPlayer)
 	{
 		// Starting value is larger than any arena distance, so the first player checked always
 		// replaces it.
 		float closesPoint = 1000000000000;
-		if (notent != 0)
+		if (skippedPlayer != 0)
 		{
-			Vector3 aaa = player [0].transform.position;
-			Debug.Log ((aaa).ToString ());
-			if (Vector3.Distance (startingpoint.position, aaa)  < closesPoint) {
-				closesPoint = Vector3.Distance (startingpoint.position, aaa);
+			Vector3 playerPosition = player [0].transform.position;
+			Debug.Log ((playerPosition).ToString ());
+			if (Vector3.Distance (startingpoint.position, playerPosition)  < closesPoint) {
+				closesPoint = Vector3.Distance (startingpoint.position, playerPosition);
 			}
 			Debug.Log ("player1;  " + closesPoint.ToString ());
 		}
-		if (notent != 1)
+		if (skippedPlayer != 1)
 		{
-			Vector3 bbb = player [1].transform.position;
-			Debug.Log ((bbb).ToString ());
-			if (Vector3.Distance (startingpoint.position, bbb) < closesPoint) {
-				closesPoint = Vector3.Distance (startingpoint.position, bbb);
+			Vector3 playerPosition = player [1].transform.position;
+			Debug.Log ((playerPosition).ToString ());
+			if (Vector3.Distance (startingpoint.position, playerPosition) < closesPoint) {
+				closesPoint = Vector3.Distance (startingpoint.position, playerPosition);
 			}
 			Debug.Log ("player2;  " + closesPoint.ToString ());
 		}
-		if (notent != 2)
+		if (skippedPlayer != 2)
 		{
-			Vector3 ccc = player [2].transform.position;
-			Debug.Log ((ccc).ToString ());
-			if (Vector3.Distance (startingpoint.position, ccc) < closesPoint) {
-				closesPoint = Vector3.Distance (startingpoint.position, ccc);
+			Vector3 playerPosition = player [2].transform.position;
+			Debug.Log ((playerPosition).ToString ());
+			if (Vector3.Distance (startingpoint.position, playerPosition) < closesPoint) {
+				closesPoint = Vector3.Distance (startingpoint.position, playerPosition);
 			}
 			Debug.Log ("player3;  " + closesPoint.ToString ());
 		}
-		if (notent != 3)
+		if (skippedPlayer != 3)
 		{
-			Vector3 ddd = player [3].transform.position;
-			Debug.Log ((ddd).ToString ());
-			if(Vector3.Distance (startingpoint.position, ddd ) < closesPoint) {
-				closesPoint = Vector3.Distance (startingpoint.position, ddd);
+			Vector3 playerPosition = player [3].transform.position;
+			Debug.Log ((playerPosition).ToString ());
+			if(Vector3.Distance (startingpoint.position, playerPosition ) < closesPoint) {
+				closesPoint = Vector3.Distance (startingpoint.position, playerPosition);
 			}
 			Debug.Log ("player4;  " + closesPoint.ToString ());
 		}

@@ -5,15 +5,15 @@ using UnityEngine;
 /// </summary>
 public class JustTelaported : MonoBehaviour
 {
-    float fo = 0.1f;
+    float expiryTime = 0.1f;
     private void Awake()
     {
         // Sets the expiry time to 0.1 s after the component was added.
-        fo += Time.time;
+        expiryTime += Time.time;
     }
     void Update()
     {
-        if(fo<Time.time)
+        if(expiryTime<Time.time)
         {
             // Removes only this marker, not the object it is on.
             Destroy(this.gameObject.GetComponent<JustTelaported>());

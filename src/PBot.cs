@@ -130,13 +130,13 @@ public class PBot : MonoBehaviour
 
         // A temporary object is spawned and pointed at the target just to read the yaw that faces
         // it, then destroyed.
-        GameObject tu = Instantiate(blank, transform.position, transform.rotation);
+        GameObject lookHelper = Instantiate(blank, transform.position, transform.rotation);
 
-        tu.transform.LookAt(target);
+        lookHelper.transform.LookAt(target);
 
-        Vector3 rotation = tu.transform.eulerAngles;
+        Vector3 rotation = lookHelper.transform.eulerAngles;
 
-        Destroy(tu);
+        Destroy(lookHelper);
 
         // A dead zone of 3 degrees either side stops turning jitter. The signed difference takes
         // the short way across the 0/360 seam.

@@ -427,7 +427,7 @@ public class Player : MonoBehaviour
                     // The owner's player number is copied to the shot before UpdateTeam, so the
                     // shot knows which side it belongs to.
                     tempShot.GetComponent<Team>().player = tm.player;
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfFireB;
                     // Recoil moves the cannon along its own right axis by cannonRecoil each shot.
                     // Nothing here moves it back.
@@ -504,7 +504,7 @@ public class Player : MonoBehaviour
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfSniperShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -525,7 +525,7 @@ public class Player : MonoBehaviour
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfSniperShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -545,7 +545,7 @@ public class Player : MonoBehaviour
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfRichoShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -559,7 +559,7 @@ public class Player : MonoBehaviour
                 {
                     GameObject tempPillarShot = Instantiate(pillar, pillerSpawn.position, Quaternion.identity);
                     tempPillarShot.GetComponent<Team>().player = tm.player;
-                    tempPillarShot.GetComponent<Bullet_Health>().EH();
+                    tempPillarShot.GetComponent<Bullet_Health>().UpdateTeam();
                     tempPillarShot.GetComponent<Team>().UpdateTeam();
                     nextDeployable = Time.time + rateOfDeployableSpawn;
                     pillars -= 1;
@@ -569,7 +569,7 @@ public class Player : MonoBehaviour
                 {
                     GameObject tempMineShot = Instantiate(mine, mineSpawn.position, Quaternion.identity);
                     tempMineShot.GetComponent<Team>().player = tm.player;
-                    tempMineShot.GetComponent<Bullet_Health>().EH();
+                    tempMineShot.GetComponent<Bullet_Health>().UpdateTeam();
                     tempMineShot.GetComponent<Team>().UpdateTeam();
                     nextDeployable = Time.time + rateOfDeployableSpawn;
                     mines -= 1;
@@ -691,7 +691,7 @@ public class Player : MonoBehaviour
                     GameObject tempEffect = Instantiate(shootEffect, shootEffectSpawn.position, transform.rotation);
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfFireB;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position;
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -759,7 +759,7 @@ public class Player : MonoBehaviour
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfSniperShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -790,7 +790,7 @@ public class Player : MonoBehaviour
                     tempEffect.transform.parent = this.transform;
                     tempShot.GetComponent<Team>().player = tm.player;
                     tempShot.GetComponent<Team>().UpdateTeam();
-                    tempShot.GetComponent<Bullet_Health>().EH();
+                    tempShot.GetComponent<Bullet_Health>().UpdateTeam();
                     nextFireB = Time.time + rateOfRichoShot;
                     cannon.transform.position = cannon.transform.right * cannonRecoil + cannon.transform.position; // add realistic reoil
                     soundEffectsSource.PlayOneShot(shootSound, UnityEngine.Random.Range(minShootVol, maxShootVol));
@@ -801,7 +801,7 @@ public class Player : MonoBehaviour
                 {
                     GameObject tempMineShot = Instantiate(mine, mineSpawn.position, Quaternion.identity);
                     tempMineShot.GetComponent<Team>().player = tm.player;
-                    tempMineShot.GetComponent<Bullet_Health>().EH();
+                    tempMineShot.GetComponent<Bullet_Health>().UpdateTeam();
                     tempMineShot.GetComponent<Team>().UpdateTeam();
                     nextDeployable = Time.time + rateOfDeployableSpawn;
                     mines -= 1;

@@ -28,7 +28,7 @@ public class TripleShotSpawner : MonoBehaviour
             // Player is set after Instantiate, so Awake has already applied the prefab's layer.
             // This call moves the bullet onto the new team's layer.
             bull.GetComponent<Team>().UpdateTeam();
-            bull.GetComponent<Bullet_Health>().EH();
+            bull.GetComponent<Bullet_Health>().UpdateTeam();
         }
         Destroy(gameObject); //the spawner gets destroyed 
     }

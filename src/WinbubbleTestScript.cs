@@ -29,14 +29,14 @@ public class WinbubbleTestScript : MonoBehaviour
     {
         // Declared as float so that the divisions are not integer division. All zeros give NaN
         // fills.
-        float i = IB + IR + IG + IY;
+        float total = IB + IR + IG + IY;
 
-        IMB.fillAmount = IB / i;
+        IMB.fillAmount = IB / total;
         // Each fill adds the ones before it. For example, counts 1, 1, 2, 0 give 0.25, 0.5, 1 and
         // 1.
-        IMR.fillAmount= IR / i + IMB.fillAmount;
-        IMG.fillAmount = IG / i + IMR.fillAmount;
-        IMY.fillAmount = IY / i + IMG.fillAmount;
+        IMR.fillAmount= IR / total + IMB.fillAmount;
+        IMG.fillAmount = IG / total + IMR.fillAmount;
+        IMY.fillAmount = IY / total + IMG.fillAmount;
     }
     /// <summary>
     /// Runs in the editor, so Inspector edits show without entering play mode.
@@ -48,11 +48,11 @@ public class WinbubbleTestScript : MonoBehaviour
         {
             return;
         }
-        float i = IB + IR + IG + IY;
+        float total = IB + IR + IG + IY;
 
-        IMB.fillAmount = IB / i;
-        IMR.fillAmount = IR / i + IMB.fillAmount;
-        IMG.fillAmount = IG / i + IMR.fillAmount;
-        IMY.fillAmount = IY / i + IMG.fillAmount;
+        IMB.fillAmount = IB / total;
+        IMR.fillAmount = IR / total + IMB.fillAmount;
+        IMG.fillAmount = IG / total + IMR.fillAmount;
+        IMY.fillAmount = IY / total + IMG.fillAmount;
     }
 }

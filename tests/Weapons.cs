@@ -126,7 +126,7 @@ public static class Weapons
         GameObject shot = Object.Instantiate(prefab, at, Quaternion.Euler(90f, yaw, 0f));
         shot.GetComponent<Team>().player = team;
         shot.GetComponent<Team>().UpdateTeam();
-        shot.GetComponent<Bullet_Health>().EH();
+        shot.GetComponent<Bullet_Health>().UpdateTeam();
         return shot;
     }
 
