@@ -27,10 +27,7 @@ public class Escape : MonoBehaviour
     void Update()
     {
 
-        bool b = Input.GetButtonDown("Escape");
-
-
-        if (b)
+        if (Input.GetButtonDown("Escape"))
         {
             SceneManager.LoadScene("Mene");
         }

@@ -121,10 +121,10 @@ public class GameMaster : MonoBehaviour {
 		// Two players use the two-player overlay; three or four share the larger overlay, which
 		// SetUp4Player adapts to the count.
 		if (Players == 2) {
-			screen = (GameObject)Instantiate (twopCanvasPrefab);
+			screen = Instantiate (twopCanvasPrefab);
 			screen.GetComponent<WinnerDisplay> ().SetUpGame (Players, GetComponent<GameMaster>(), Mode);
 		} else if (Players > 2) {
-			screen = (GameObject)Instantiate (threepCanvasPrefab);
+			screen = Instantiate (threepCanvasPrefab);
 			screen.GetComponent<WinnerDisplay> ().SetUp4Player (Players);
 			screen.GetComponent<WinnerDisplay> ().SetUpGame (Players,GetComponent<GameMaster>() , Mode);
 		}
@@ -133,126 +133,126 @@ public class GameMaster : MonoBehaviour {
 		// number (1-based), apply colours, then parent a camera to the player's cameraStand and
 		// bind a display canvas to that camera.
 		if (Players == 2) {
-			player [0] = (GameObject)Instantiate (playerPreFab, spawnPoints [0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
+			player [0] = Instantiate (playerPreFab, spawnPoints [0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
 			player [0].GetComponent<Team> ().player = 1;
 			player [0].GetComponent<Team> ().UpdateTeam ();
 			player [0].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
 			// Two players use the cameras2 set, three or four use cameras4; both sets are assumed
 			// to hold a camera per player in order.
-			p1Cam = (GameObject)Instantiate (cameras2[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
+			p1Cam = Instantiate (cameras2[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
-			player [1] = (GameObject)Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
+			player [1] = Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
 			player [1].GetComponent<Team> ().player = 2;
 			player [1].GetComponent<Team> ().UpdateTeam ();
 			player [1].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p2Cam = (GameObject)Instantiate (cameras2[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
+			p2Cam = Instantiate (cameras2[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
 			// Empty slots get a blank object far from the arena so distance checks and index loops
 			// still find a transform.
-			player [2] = (GameObject)Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
-			player [3] = (GameObject)Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
+			player [2] = Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
+			player [3] = Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
 		}
 
 		if (Players == 3) {
-			player [0] = (GameObject)Instantiate (playerPreFab, spawnPoints [0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
+			player [0] = Instantiate (playerPreFab, spawnPoints [0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
 			player [0].GetComponent<Team> ().player = 1;
 			player [0].GetComponent<Team> ().UpdateTeam ();
 			player [0].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p1Cam = (GameObject)Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
+			p1Cam = Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
-			player [1] = (GameObject)Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
+			player [1] = Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
 			player [1].GetComponent<Team> ().player = 2;
 			player [1].GetComponent<Team> ().UpdateTeam ();
 			player [1].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p2Cam = (GameObject)Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
+			p2Cam = Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
-			player [2] = (GameObject)Instantiate (playerPreFab, spawnPoints [2].position, Quaternion.Euler (spawnPoints [2].eulerAngles));
+			player [2] = Instantiate (playerPreFab, spawnPoints [2].position, Quaternion.Euler (spawnPoints [2].eulerAngles));
 			player [2].GetComponent<Team> ().player = 3;
 			player [2].GetComponent<Team> ().UpdateTeam ();
 			player [2].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p3Cam = (GameObject)Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
+			p3Cam = Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
 			p3Cam.transform.parent = player [2].GetComponent<Player> ().cameraStand;
 
-			GameObject screen3 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen3 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen3.GetComponent<Canvas> ().worldCamera = p3Cam.GetComponent<Camera> ();
 			screen3.GetComponent<DisplayScript> ().ChoosePlayer (player [2]);
 
 
-			player [3] = (GameObject)Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
+			player [3] = Instantiate (blank, new Vector3 (200, 200, 200), Quaternion.identity);
 		} 
 
 		if (Players == 4) {
-			player [0] = (GameObject)Instantiate (playerPreFab, spawnPoints[0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
+			player [0] = Instantiate (playerPreFab, spawnPoints[0].position, Quaternion.Euler (spawnPoints [0].eulerAngles));
 			player [0].GetComponent<Team> ().player = 1;
 			player [0].GetComponent<Team> ().UpdateTeam ();
 			player [0].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p1Cam = (GameObject)Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
+			p1Cam = Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
-			player [1] = (GameObject)Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
+			player [1] = Instantiate (playerPreFab, spawnPoints [1].position, Quaternion.Euler (spawnPoints [1].eulerAngles));
 			player [1].GetComponent<Team> ().player = 2;
 			player [1].GetComponent<Team> ().UpdateTeam ();
 			player [1].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p2Cam = (GameObject)Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
+			p2Cam = Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
-			player [2] = (GameObject)Instantiate (playerPreFab, spawnPoints [2].position, Quaternion.Euler (spawnPoints [2].eulerAngles));
+			player [2] = Instantiate (playerPreFab, spawnPoints [2].position, Quaternion.Euler (spawnPoints [2].eulerAngles));
 			player [2].GetComponent<Team> ().player = 3;
 			player [2].GetComponent<Team> ().UpdateTeam ();
 			player [2].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p3Cam = (GameObject)Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
+			p3Cam = Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
 			p3Cam.transform.parent = player [2].GetComponent<Player> ().cameraStand;
 
-			GameObject screen3 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen3 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen3.GetComponent<Canvas> ().worldCamera = p3Cam.GetComponent<Camera> ();
 			screen3.GetComponent<DisplayScript> ().ChoosePlayer (player [2]);
 
 
-			player [3] = (GameObject)Instantiate (playerPreFab, spawnPoints [3].position,Quaternion.Euler (spawnPoints [3].eulerAngles) );
+			player [3] = Instantiate (playerPreFab, spawnPoints [3].position,Quaternion.Euler (spawnPoints [3].eulerAngles) );
 			player [3].GetComponent<Team> ().player = 4;
 			player [3].GetComponent<Team> ().UpdateTeam ();
 			player [3].GetComponent<Player_Material_Selector> ().UpdateColors ();
 
-			p4Cam = (GameObject)Instantiate (cameras4[3], player [3].GetComponent<Player> ().cameraStand.position, player [3].GetComponent<Player> ().cameraStand.rotation);
+			p4Cam = Instantiate (cameras4[3], player [3].GetComponent<Player> ().cameraStand.position, player [3].GetComponent<Player> ().cameraStand.rotation);
 			p4Cam.transform.parent = player [3].GetComponent<Player> ().cameraStand;
 
-			GameObject screen4 = (GameObject)Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen4 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
 			screen4.GetComponent<Canvas> ().worldCamera = p4Cam.GetComponent<Camera> ();
 			screen4.GetComponent<DisplayScript> ().ChoosePlayer (player [3]);
 		}

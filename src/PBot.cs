@@ -48,7 +48,7 @@ public class PBot : MonoBehaviour
         Ray ray = new Ray(pl.shotSpawn.position, transform.forward);
         Debug.DrawRay(pl.shotSpawn.position, transform.forward, Color.red);
         // The ray has no length limit and only tests the layers in whatIsPlayer.
-        Physics.Raycast(ray, out hit, Mathf.Infinity, (int)whatIsPlayer);
+        Physics.Raycast(ray, out hit, Mathf.Infinity, whatIsPlayer);
     }
 
     public void Targeting()
@@ -120,11 +120,8 @@ public class PBot : MonoBehaviour
 
         // Only the horizontal components of desired velocity are used, mapped to the stick axes: x
         // to LHorizontal, z to LVertical.
-        float x = ag.desiredVelocity.x;
-        float z = ag.desiredVelocity.z;
-
-        pl.LHorizontal = x;
-        pl.LVertical = z;
+        pl.LHorizontal = ag.desiredVelocity.x;
+        pl.LVertical = ag.desiredVelocity.z;
 
         Debug.Log(ag.desiredVelocity);
 

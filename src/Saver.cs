@@ -32,13 +32,10 @@ public static class Saver
             // including arrays of them.
             formatter.Binder = new SaveFileBinder();
             // The stream is closed even when the binder aborts the load.
-            Collectables crntd;
             using (FileStream stream = new FileStream(path, FileMode.Open))
             {
-                crntd = formatter.Deserialize(stream) as Collectables;
+                return formatter.Deserialize(stream) as Collectables;
             }
-
-            return crntd;
         }
         else
         {
