@@ -17,13 +17,13 @@ public class Base_Rotator : MonoBehaviour
 
         if(!pl.dead)
         {
-            if (new Vector3(velocity.x, 0f, velocity.z) != new Vector3(0f, 0f, 0f))
+            if (new Vector3(velocity.x, 0f, velocity.z) != Vector3.zero)
             {
                 // Faces the horizontal direction of travel; vertical velocity is dropped so the
                 // base never tilts, and with no horizontal travel it keeps its heading.
                 transform.rotation = Quaternion.LookRotation(new Vector3(velocity.x, 0f, velocity.z));
             }
-            else if (rb.velocity == new Vector3(0f, 0f, 0f) && pl.RHorizontal != 0f)
+            else if (rb.velocity == Vector3.zero && pl.RHorizontal != 0f)
                 transform.Rotate(new Vector3(0f, pl.RHorizontal * -pl.turnSpeed * Time.deltaTime, 0f));
         }
     }

@@ -17,7 +17,7 @@ public class Black_Hole : MonoBehaviour
             // unit and its collider stops being a trigger, so OnTriggerEnter no longer fires.
             if (GameObject.FindWithTag("GR").GetComponent<Game_Rules>().mapHazards == false)
             {
-                gameObject.transform.position = new Vector3(0,1,0) + gameObject.transform.position;
+                gameObject.transform.position = Vector3.up + gameObject.transform.position;
 
                 GetComponent<BoxCollider>().isTrigger = false;
             }

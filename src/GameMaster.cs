@@ -143,7 +143,7 @@ public class GameMaster : MonoBehaviour {
 			p1Cam = Instantiate (cameras2[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
@@ -155,7 +155,7 @@ public class GameMaster : MonoBehaviour {
 			p2Cam = Instantiate (cameras2[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
@@ -174,7 +174,7 @@ public class GameMaster : MonoBehaviour {
 			p1Cam = Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
@@ -186,7 +186,7 @@ public class GameMaster : MonoBehaviour {
 			p2Cam = Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
@@ -198,7 +198,7 @@ public class GameMaster : MonoBehaviour {
 			p3Cam = Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
 			p3Cam.transform.parent = player [2].GetComponent<Player> ().cameraStand;
 
-			GameObject screen3 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen3 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen3.GetComponent<Canvas> ().worldCamera = p3Cam.GetComponent<Camera> ();
 			screen3.GetComponent<DisplayScript> ().ChoosePlayer (player [2]);
 
@@ -215,7 +215,7 @@ public class GameMaster : MonoBehaviour {
 			p1Cam = Instantiate (cameras4[0], player [0].GetComponent<Player> ().cameraStand.position, player [0].GetComponent<Player> ().cameraStand.rotation);
 			p1Cam.transform.parent = player [0].GetComponent<Player> ().cameraStand;
 
-			GameObject screen1 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen1 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen1.GetComponent<Canvas> ().worldCamera = p1Cam.GetComponent<Camera> ();
 			screen1.GetComponent<DisplayScript> ().ChoosePlayer (player [0]);
 
@@ -227,7 +227,7 @@ public class GameMaster : MonoBehaviour {
 			p2Cam = Instantiate (cameras4[1], player [1].GetComponent<Player> ().cameraStand.position, player [1].GetComponent<Player> ().cameraStand.rotation);
 			p2Cam.transform.parent = player [1].GetComponent<Player> ().cameraStand;
 
-			GameObject screen2 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen2 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen2.GetComponent<Canvas> ().worldCamera = p2Cam.GetComponent<Camera> ();
 			screen2.GetComponent<DisplayScript> ().ChoosePlayer (player [1]);
 
@@ -239,7 +239,7 @@ public class GameMaster : MonoBehaviour {
 			p3Cam = Instantiate (cameras4[2], player [2].GetComponent<Player> ().cameraStand.position, player [2].GetComponent<Player> ().cameraStand.rotation);
 			p3Cam.transform.parent = player [2].GetComponent<Player> ().cameraStand;
 
-			GameObject screen3 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen3 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen3.GetComponent<Canvas> ().worldCamera = p3Cam.GetComponent<Camera> ();
 			screen3.GetComponent<DisplayScript> ().ChoosePlayer (player [2]);
 
@@ -252,7 +252,7 @@ public class GameMaster : MonoBehaviour {
 			p4Cam = Instantiate (cameras4[3], player [3].GetComponent<Player> ().cameraStand.position, player [3].GetComponent<Player> ().cameraStand.rotation);
 			p4Cam.transform.parent = player [3].GetComponent<Player> ().cameraStand;
 
-			GameObject screen4 = Instantiate (playerCanvasPreFab, new Vector3(0, 0, 0), Quaternion.identity);
+			GameObject screen4 = Instantiate (playerCanvasPreFab, Vector3.zero, Quaternion.identity);
 			screen4.GetComponent<Canvas> ().worldCamera = p4Cam.GetComponent<Camera> ();
 			screen4.GetComponent<DisplayScript> ().ChoosePlayer (player [3]);
 		}

@@ -850,12 +850,12 @@ public class Player : MonoBehaviour
                 // velocity of (0, -10, 5).
                 if (rb.velocity.y < 0) // if falling you go n times fatster
                 {
-                    rb.velocity = new Vector3(0f, 0f, 1f) * speed * LVertical + new Vector3(1f, 0f, 0f) * speed * LHorizontal + new Vector3(0, fallSpeed, 0);
+                    rb.velocity = Vector3.forward * speed * LVertical + Vector3.right * speed * LHorizontal + new Vector3(0, fallSpeed, 0);
 
                 }
                 else if (rb.velocity.y >= 0)
                 {
-                    rb.velocity = new Vector3(0f, 0f, 1f) * speed * LVertical + new Vector3(1f, 0f, 0f) * speed * LHorizontal; // moveleft and right? for bots
+                    rb.velocity = Vector3.forward * speed * LVertical + Vector3.right * speed * LHorizontal; // moveleft and right? for bots
                 }
 
             }
@@ -878,7 +878,7 @@ public class Player : MonoBehaviour
         else if (dead)
         {
             // A dead tank is held still every physics step, whatever the input fields still hold.
-            rb.velocity = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
         }
     }
 }
