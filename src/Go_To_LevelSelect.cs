@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Go_To_LevelSelect : MonoBehaviour
 {
-    // Start is called once beforedo the first execution of Update after the MonoBehaviour is created
+    // Start is called once before the first execution of Update after the MonoBehaviour is created
     void Start()
     {
 
